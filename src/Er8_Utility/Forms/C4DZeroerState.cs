@@ -1,0 +1,18 @@
+using System.Windows.Forms;
+using Er8_Utility;
+using Er8_Utility.Forms;
+using PoreCard_Library;
+
+
+namespace Er8_Utility.Forms
+{
+    /// <summary>
+    /// Stages of zeroing, listed in the order they occur.
+    /// </summary>
+    internal enum C4DZeroerState
+    {
+        ZeroStart,
+        Zeroing,
+        ZeroDone
+    }
+}

@@ -1,0 +1,15 @@
+namespace SolmeZa.Dialogs
+{
+    /// <summary>
+    /// The values are implicit, 0 to 2, in declaration order.
+    /// </summary>
+    public enum DialogStyeE
+    {
+        // The dialog window style replaces the system dialog window.
+        FixedSingleE,
+        // The dialog window style replaces the system dialog window.
+        SizableE,
+        // the window style is flexible but the dialog is modal.
+        ModalDialogE,
+    }
+}
