@@ -1,7 +1,9 @@
 using System.Collections.Generic;
 using ralviVo;
 using GarreRa;
+using Gain = GarreRa.Gain;
 using ObjectFactory;
+using HardWareNS = ObjectFactory.HardWareNS;
 
 namespace C4DInterface
 {

@@ -4,6 +4,7 @@ using System.Threading;
 using System.Windows.Forms;
 using C4DSerial;
 using GarreRa;
+using Gain = GarreRa.Gain;
 using ralviVo;
 using ObjectFactory.HardWareNS;
 

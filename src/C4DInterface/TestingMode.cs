@@ -2,7 +2,9 @@ using System.Collections.Generic;
 using System;
 using ralviVo;
 using GarreRa;
+using Gain = GarreRa.Gain;
 using ObjectFactory;
+using HardWareNS = ObjectFactory.HardWareNS;
 
 namespace C4DInterface
 {
@@ -65,7 +67,7 @@ namespace C4DInterface
             Offset = 0.0f;
             Headgain = false;
             Et126Mk2Gain = false;
-            Gain = Gain.GainValueE.G1;
+            Gain = GarreRa.Gain.GainValueE.G1;
             Filter = 0;
         }
         #endregion

@@ -2,8 +2,6 @@ using System;
 using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Forms;
-using AssemblyVersion;
-using Ralvivo3XMLConfigLib;
 using LanguageSupportNS;
 
 namespace SoftwareUpdateLibrary
@@ -338,7 +336,7 @@ namespace SoftwareUpdateLibrary
             comboBox1.Items.Add(languageSupport.GetString("Preference_Time_Quarterly", "Quarterly"));
 
             // With no stored frequency yet, the dialog proposes checking enabled and Monthly.
-            if (mParent.UpdateParameters.Frequency2Check == CheckForUpDatesParameters.Frequency2CheckE.UnknownE)
+            if (mParent.UpdateParameters.Frequency2Check == CheckForUpDatesParameters.Frequency2CheckE.NotSetE)
             {
                 CheckForUpdates.Checked = true;
                 comboBox1.SelectedIndex = (int) CheckForUpDatesParameters.Frequency2CheckE.MonthlyE - 1;

@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using Er8_Utility;
 using Er8_Utility.Forms;
-using PoreCard_Library;
 
 
 namespace Er8_Utility.Forms

@@ -1,7 +1,7 @@
 namespace SolmeZa.Dialogs
 {
     /// <summary>
-    /// The values are implicit, 0 to 2, in declaration order.
+    /// The values are implicit, 0 to 3, in declaration order.
     /// </summary>
     public enum DialogStyeE
     {
@@ -11,5 +11,7 @@ namespace SolmeZa.Dialogs
         SizableE,
         // the window style is flexible but the dialog is modal.
         ModalDialogE,
+        // A fixed dialog that asks the user something and is shown modal.
+        QueryDialogE,
     }
 }

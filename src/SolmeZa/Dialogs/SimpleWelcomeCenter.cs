@@ -163,7 +163,7 @@ namespace SolmeZa.Dialogs
             CheckSelection();
         }    
         /// <summary>
-        /// When icon is non-null, every row gets the same icon in column 0 and the name in column
+        /// When icon is non-null, every row gets the icon's bitmap in column 0 and the name in column
         /// 1. The values passed to Rows.Add must follow that column order. An empty list yields the
         /// columns with no rows.
         /// </summary>
@@ -171,13 +171,13 @@ namespace SolmeZa.Dialogs
         {
             DataTable table = new DataTable();
             if (icon != null)
-                table.Columns.Add("", typeof(Icon));
+                table.Columns.Add("", typeof(Bitmap));
             table.Columns.Add(tableName, typeof(string));
 
             foreach (var data in elements)
             {
                 if (icon != null)
-                    table.Rows.Add(icon, data);
+                    table.Rows.Add(icon.ToBitmap(), data);
                 else
                     table.Rows.Add(data);
             }

@@ -330,8 +330,8 @@ namespace SolmeZa.Dialogs
         }
 
         /// <summary>
-        /// Builds a one-row-per-element table. When an icon is given, an untitled Icon column comes
-        /// first and every row repeats the same icon. The second column is titled tableName.
+        /// Builds a one-row-per-element table. When an icon is given, an untitled Bitmap column comes
+        /// first and every row repeats the icon's bitmap. The second column is titled tableName.
         /// </summary>
         public static DataTable GetResultsTable(string tableName, List<string> elements, Icon icon)
         {
@@ -339,7 +339,7 @@ namespace SolmeZa.Dialogs
 
             if (icon != null)
             {
-                table.Columns.Add("", typeof(Icon));
+                table.Columns.Add("", typeof(Bitmap));
             }
 
             table.Columns.Add(tableName, typeof(string));
@@ -347,7 +347,7 @@ namespace SolmeZa.Dialogs
             {
                 if (icon != null)
                 {
-                    table.Rows.Add(new object[] { icon, item });
+                    table.Rows.Add(new object[] { icon.ToBitmap(), item });
                 }
                 else
                 {
@@ -369,8 +369,8 @@ namespace SolmeZa.Dialogs
             myTable.DataSource = GetResultsTable(tableName, elements, icon);
 
             // Column positions depend on whether an icon column exists. The cast to
-            // DataGridViewImageColumn relies on the grid generating an image column for an
-            // Icon-typed data column.
+            // DataGridViewImageColumn relies on the grid generating an image column for a
+            // Bitmap-typed data column.
             int i = 0;
             DataGridViewColumn column1;
             if (icon != null)

@@ -1,5 +1,4 @@
 using System;
-using MccBoardNS;
 using Microsoft.Win32;
 using GarreRa.Gain;
 
