@@ -952,7 +952,7 @@ namespace C4DInterface
             {
                 ver = new C4DSerial.C4DHeadInfo(chanPlus(channel));
 
-                string info = controller.GetCommand(ref ver, out mCommandsWorking).ProcessReplyString();
+                string info = controller.GetCommand(ref ver, out mCommandsWorking).GetRawString();
 
                 return info;
             }

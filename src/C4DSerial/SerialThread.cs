@@ -424,8 +424,30 @@ namespace C4DSerial
             
             // Data is only available if port is open.
             mEcorderSerial.DataReceived += spSerial_DataReceived;
+            // Mono never raises DataReceived, so there a background loop calls the handler whenever
+            // bytes are waiting, for as long as this port stays open.
+            if (Type.GetType("Mono.Runtime") != null)
+                new Thread(() => PollForData(mEcorderSerial)) { IsBackground = true }.Start();
             
             return true;
+        }
+
+        private void PollForData(SerialPort port)
+        {
+            try
+            {
+                while (port.IsOpen)
+                {
+                    if (port.BytesToRead > 0)
+                        spSerial_DataReceived(port, null);
+                    else
+                        Thread.Sleep(5);
+                }
+            }
+            catch
+            {
+                // The port was closed under the loop.
+            }
         }
 
         private void ClearBuffers2()

@@ -266,7 +266,7 @@ namespace C4DSerial
             {
                 if (parseOk)
                 {
-                    foreach (var line in mResult)
+                    foreach (var line in mReceivedData)
                     {
                         builder.AppendLine(line);
                     }

@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.Globalization;
 using System.Threading.Tasks;
@@ -40,8 +41,11 @@ namespace Er8_Utility.Forms
         {
             _state = C4DZeroerState.Zeroing;
             _label.Text = "Zeroing channel " + (_channel + 1) + ", please wait...";
-            Task.Run(() => _device.Zero(_channel, "Zero channel " + _channel))
-                .ContinueWith(zero => ZeroDone(zero.Result), TaskScheduler.FromCurrentSynchronizationContext());
+            Task.Run(() =>
+            {
+                var offset = _device.Zero(_channel, "Zero channel " + _channel);
+                BeginInvoke((Action)(() => ZeroDone(offset)));
+            });
         }
 
         private void ZeroDone(double offset)

@@ -1,0 +1,145 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using Er8_Utility;
+using Xunit;
+
+// The program's serial code shares static wait handles, so one device conversation at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Er8_Utility.Tests
+{
+    /// <summary>
+    /// The stand-in C4D detector of stubs/, started on its own port for one test.
+    /// </summary>
+    public sealed class Detector : IDisposable
+    {
+        private readonly Process _process;
+        private readonly StringBuilder _log = new StringBuilder();
+
+        public Detector(string port, string options = "")
+        {
+            var exe = Path.Combine(Ui.RepoRoot, "stubs", "C4DDetector", "bin", "C4DDetector.exe");
+            _process = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" --port " + port + " " + options)
+            {
+                UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true
+            });
+            _process.OutputDataReceived += (s, e) => { lock (_log) _log.AppendLine(e.Data); };
+            _process.BeginOutputReadLine();
+            for (var i = 0; i < 200 && !Log.Contains(" on " + port); i++)
+                Thread.Sleep(50);
+            Assert.Contains(" on " + port, Log);
+        }
+
+        public string Log
+        {
+            get { lock (_log) return _log.ToString(); }
+        }
+
+        public void Dispose()
+        {
+            if (_process.HasExited)
+                return;
+            _process.StandardInput.WriteLine("quit");
+            _process.WaitForExit(10000);
+        }
+    }
+
+    /// <summary>
+    /// Closes every message box that opens while it lives, keeping its caption.
+    /// </summary>
+    public sealed class DialogCloser : IDisposable
+    {
+        public readonly List<string> Captions = new List<string>();
+        private readonly System.Windows.Forms.Timer _timer = new System.Windows.Forms.Timer { Interval = 100 };
+
+        public DialogCloser()
+        {
+            _timer.Tick += (s, e) =>
+            {
+                foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name.Contains("MessageBox")).ToList())
+                {
+                    Captions.Add(form.Text);
+                    form.Close();
+                }
+            };
+            _timer.Start();
+        }
+
+        public void Dispose()
+        {
+            _timer.Dispose();
+        }
+    }
+
+    public static class Ui
+    {
+        public static readonly string RepoRoot = FindRoot();
+
+        private static string FindRoot()
+        {
+            var dir = AppDomain.CurrentDomain.BaseDirectory;
+            while (!Directory.Exists(Path.Combine(dir, "stubs")))
+                dir = Path.GetDirectoryName(dir);
+            return dir;
+        }
+
+        /// <summary>
+        /// Starts the program as a user would, with update checks and the welcome center answered.
+        /// </summary>
+        public static Er8Utility Start(params string[] args)
+        {
+            var settings = Properties.Settings.Default;
+            settings.UpdateSettings = false;
+            settings.CheckForUpdates = false;
+            settings.FreqencyOfChecking = 3;
+            settings.ShowWelcomeCenterOnStartUp = false;
+            settings.Save();
+            var program = new Er8Utility(args, args.Length);
+            program.Show();
+            Application.DoEvents();
+            return program;
+        }
+
+        public static T Find<T>(Control root, string name) where T : Control
+        {
+            return (T)root.Controls.Find(name, true).First();
+        }
+
+        public static List<ChannelsControl> Channels(Er8Utility program)
+        {
+            return Find<FlowLayoutPanel>(program, "flowLayoutPanel1").Controls.OfType<ChannelsControl>().ToList();
+        }
+
+        public static object Call(object target, string method, params object[] args)
+        {
+            try
+            {
+                return target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(target, args);
+            }
+            catch (TargetInvocationException e)
+            {
+                throw e.InnerException;
+            }
+        }
+
+        public static object Field(object target, string field)
+        {
+            return target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
+        }
+
+        /// <summary>
+        /// Runs the event handler a control's event would run.
+        /// </summary>
+        public static void Raise(object target, string handler)
+        {
+            Call(target, handler, target, null);
+        }
+    }
+}
