@@ -18,7 +18,7 @@ namespace Er8_Utility.Forms
             MinimizeBox = false;
 
             var okButton = new Button { Text = "OK", DialogResult = DialogResult.OK, Location = new Point(333, 223), Size = new Size(75, 27) };
-            var channels = deviceManager == null ? "" : deviceManager.GetInfo();
+            var channels = deviceManager.GetInfo();
             Controls.Add(new Label { Text = Er8Utility.AppAndVersionString(), Location = new Point(12, 12), AutoSize = true });
             Controls.Add(new TextBox
             {

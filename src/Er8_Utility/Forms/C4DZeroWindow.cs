@@ -50,8 +50,6 @@ namespace Er8_Utility.Forms
 
         private void ZeroDone(double offset)
         {
-            if (IsDisposed)
-                return;
             _offset = offset;
             _state = C4DZeroerState.ZeroDone;
             _label.Text = "Offset found: " + offset.ToString(CultureInfo.InvariantCulture);
