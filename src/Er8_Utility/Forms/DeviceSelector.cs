@@ -96,7 +96,7 @@ namespace Er8_Utility.Forms
         protected override void OnFormClosed(FormClosedEventArgs e)
         {
             base.OnFormClosed(e);
-            if (_selection == QuitSelection)
+            if (_selection == QuitSelection && e.CloseReason == CloseReason.UserClosing)
                 Environment.Exit(0);
         }
     }
