@@ -33,49 +33,56 @@ namespace Er8_Utility.Tests
         [Fact]
         public void RecentFilesAreNewestFirstEachOnceAndTheWelcomeCenterListsAndClearsThem()
         {
-            RecentsToolStripMenuItem.ClearItems();
-            var first = TempFile("first.c4dconf");
-            var second = TempFile("second.c4dconf");
-            RecentsToolStripMenuItem.AddRecentItem(first);
-            RecentsToolStripMenuItem.AddRecentItem(second);
-            RecentsToolStripMenuItem.AddRecentItem(first);
-            Assert.Equal(new[] { first, second }, RecentsToolStripMenuItem.RecentList());
+            Ui.Run(() =>
+            {
+                RecentsToolStripMenuItem.ClearItems();
+                var first = TempFile("first.c4dconf");
+                var second = TempFile("second.c4dconf");
+                RecentsToolStripMenuItem.AddRecentItem(first);
+                RecentsToolStripMenuItem.AddRecentItem(second);
+                RecentsToolStripMenuItem.AddRecentItem(first);
+                Assert.Equal(new[] { first, second }, RecentsToolStripMenuItem.RecentList());
 
-            var settings = new WelComeCenterSettings(SystemIcons.Application, SystemIcons.Application, "c4dconf", true, "");
-            var welcome = new SimpleWelcomeCenter(settings);
-            var grid = Ui.Find<DataGridView>(welcome, "RecenlyLayoutPanel");
-            Assert.IsType<DataGridViewImageColumn>(grid.Columns[0]);
-            Assert.Equal(new[] { "first.c4dconf", "second.c4dconf" }, grid.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[1].Value));
-            Assert.False(Ui.Find<Button>(welcome, "buttonOpen").Enabled);
+                var settings = new WelComeCenterSettings(SystemIcons.Application, SystemIcons.Application, "c4dconf", true, "");
+                var welcome = new SimpleWelcomeCenter(settings);
+                var grid = Ui.Find<DataGridView>(welcome, "RecenlyLayoutPanel");
+                Assert.IsType<DataGridViewImageColumn>(grid.Columns[0]);
+                Assert.Equal(new[] { "first.c4dconf", "second.c4dconf" }, grid.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[1].Value));
+                Assert.False(Ui.Find<Button>(welcome, "buttonOpen").Enabled);
 
-            Ui.Find<CheckBox>(welcome, "checkBox1").Checked = false;
-            Assert.False(settings.ShowWelcomeCenterOnStartUp);
-            grid.CurrentCell = grid.Rows[1].Cells[1];
-            Ui.Call(welcome, "RecenlyLayoutPanel_MouseDoubleClick", grid, null);
-            Assert.Equal(SimpleWelcomeCenter.ActionE.LoadE, welcome.LoadFile);
-            Assert.Equal(second, welcome.File2Open);
+                Ui.Find<CheckBox>(welcome, "checkBox1").Checked = false;
+                Assert.False(settings.ShowWelcomeCenterOnStartUp);
+                grid.CurrentCell = grid.Rows[1].Cells[1];
+                Ui.Call(welcome, "RecenlyLayoutPanel_MouseDoubleClick", grid, null);
+                Assert.Equal(SimpleWelcomeCenter.ActionE.LoadE, welcome.LoadFile);
+                Assert.Equal(second, welcome.File2Open);
 
-            welcome = new SimpleWelcomeCenter(settings);
-            Ui.Raise(welcome, "buttonClearList_Click");
-            Assert.Empty(RecentsToolStripMenuItem.RecentList());
-            Assert.Equal(0, Ui.Find<DataGridView>(welcome, "RecenlyLayoutPanel").Rows.Count);
+                welcome = new SimpleWelcomeCenter(settings);
+                Ui.Raise(welcome, "buttonClearList_Click");
+                Assert.Empty(RecentsToolStripMenuItem.RecentList());
+                Assert.Equal(0, Ui.Find<DataGridView>(welcome, "RecenlyLayoutPanel").Rows.Count);
+                welcome.Dispose();
+            });
         }
 
         [Fact]
         public void TheLibraryWelcomeCenterListsTheProjectFolderAndReturnsTheChosenFile()
         {
-            RecentsToolStripMenuItem.ClearItems();
-            var project = Path.GetDirectoryName(TempFile("project.c4dconf"));
-            var settings = new WelComeCenterSettings(SystemIcons.Application, SystemIcons.Application, "c4dconf", true, project);
-            var welcome = new WelcomeCenter(settings);
-            var grid = Ui.Find<DataGridView>(welcome, "DemoFilesLayoutPanel");
-            var names = grid.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[1].Value).ToList();
-            Assert.Contains("project.c4dconf", names);
+            Ui.Run(() =>
+            {
+                RecentsToolStripMenuItem.ClearItems();
+                var project = Path.GetDirectoryName(TempFile("project.c4dconf"));
+                var settings = new WelComeCenterSettings(SystemIcons.Application, SystemIcons.Application, "c4dconf", true, project);
+                var welcome = new WelcomeCenter(settings);
+                var grid = Ui.Find<DataGridView>(welcome, "DemoFilesLayoutPanel");
+                var names = grid.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[1].Value).ToList();
+                Assert.Contains("project.c4dconf", names);
 
-            grid.CurrentCell = grid.Rows[names.IndexOf("project.c4dconf")].Cells[1];
-            Ui.Call(welcome, "DemoFilesLayoutPanel_MouseDoubleClick", grid, null);
-            Assert.Equal(WelcomeCenter.ActionE.LoadE, welcome.LoadFile);
-            Assert.Equal(Path.Combine(project, "project.c4dconf"), welcome.File2Open);
+                grid.CurrentCell = grid.Rows[names.IndexOf("project.c4dconf")].Cells[1];
+                Ui.Call(welcome, "DemoFilesLayoutPanel_MouseDoubleClick", grid, null);
+                Assert.Equal(WelcomeCenter.ActionE.LoadE, welcome.LoadFile);
+                Assert.Equal(Path.Combine(project, "project.c4dconf"), welcome.File2Open);
+            });
         }
 
         /// <summary>
@@ -110,70 +117,85 @@ namespace Er8_Utility.Tests
         [Fact]
         public void AnUpdateCheckSaysLatestWhenUpToDateAndReportsAnUnreachableServer()
         {
-            var lastChecked = new DateTime(2020, 1, 1);
-            using (var dialogs = new DialogCloser())
+            Ui.Run(() =>
             {
-                var listener = Serve(47321, "1.0.0.0");
-                var upToDate = new SoftwareUpdate("guid-1", "1.0.0.0", "http://127.0.0.1:47321/Updates.plist",
-                    new CheckForUpDatesParameters(true, lastChecked, 2), SystemIcons.Application);
-                Assert.False(upToDate.CheckForUpdate(null, true));
-                listener.Stop();
-                Assert.Equal("No Updates found.", dialogs.Captions.Last());
-                Assert.True(upToDate.UpdateParameterI().LastCheckedDate > lastChecked);
+                var lastChecked = new DateTime(2020, 1, 1);
+                using (var dialogs = new DialogCloser())
+                {
+                    var listener = Serve(47321, "1.0.0.0");
+                    var upToDate = new SoftwareUpdate("guid-1", "1.0.0.0", "http://127.0.0.1:47321/Updates.plist",
+                        new CheckForUpDatesParameters(true, lastChecked, 2), SystemIcons.Application);
+                    Assert.False(upToDate.CheckForUpdate(null, true));
+                    listener.Stop();
+                    Assert.Equal("No Updates found.", dialogs.Captions.Last());
+                    Assert.True(upToDate.UpdateParameterI().LastCheckedDate > lastChecked);
 
-                var unreachable = new SoftwareUpdate("guid-1", "1.0.0.0", "http://127.0.0.1:47322/Updates.plist",
-                    new CheckForUpDatesParameters(true, lastChecked, 2), SystemIcons.Application);
-                Assert.False(unreachable.CheckForUpdate(null, true));
-                Assert.Equal("Failed to connect to the ralviVo server.", dialogs.Captions.Last());
-                Assert.Equal(lastChecked, unreachable.UpdateParameterI().LastCheckedDate);
-            }
+                    var unreachable = new SoftwareUpdate("guid-1", "1.0.0.0", "http://127.0.0.1:47322/Updates.plist",
+                        new CheckForUpDatesParameters(true, lastChecked, 2), SystemIcons.Application);
+                    Assert.False(unreachable.CheckForUpdate(null, true));
+                    Assert.Equal("Failed to connect to the ralviVo server.", dialogs.Captions.Last());
+                    Assert.Equal(lastChecked, unreachable.UpdateParameterI().LastCheckedDate);
+                }
+            });
         }
 
         [Fact]
         public void TheLogFolderKeepsTenOldLogs()
         {
-            var folder = Path.Combine(Path.GetTempPath(), "c4dlogs-" + Guid.NewGuid());
-            Directory.CreateDirectory(folder);
-            for (var i = 0; i < 11; i++)
+            Ui.Run(() =>
             {
-                var old = Path.Combine(folder, "log-" + i + ".log");
-                File.WriteAllText(old, "");
-                File.SetLastWriteTime(old, new DateTime(2020, 1, 1).AddDays(i));
-            }
-            var constructor = typeof(DebugLogging).GetConstructor(BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(string) }, null);
-            constructor.Invoke(new object[] { folder });
-            var names = Directory.GetFiles(folder).Select(Path.GetFileName).ToList();
-            Assert.DoesNotContain("log-0.log", names);
-            Assert.Contains("log-1.log", names);
-            Assert.Equal(11, names.Count);
+                var folder = Path.Combine(Path.GetTempPath(), "c4dlogs-" + Guid.NewGuid());
+                Directory.CreateDirectory(folder);
+                for (var i = 0; i < 11; i++)
+                {
+                    var old = Path.Combine(folder, "log-" + i + ".log");
+                    File.WriteAllText(old, "");
+                    File.SetLastWriteTime(old, new DateTime(2020, 1, 1).AddDays(i));
+                }
+                var constructor = typeof(DebugLogging).GetConstructor(BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(string) }, null);
+                constructor.Invoke(new object[] { folder });
+                var names = Directory.GetFiles(folder).Select(Path.GetFileName).ToList();
+                Assert.DoesNotContain("log-0.log", names);
+                Assert.Contains("log-1.log", names);
+                Assert.Equal(11, names.Count);
+            });
         }
 
         [Fact]
         public void TheTestingModeReadsBackWhatWasSet()
         {
-            var device = new TestingMode(Source.Testing);
-            device.SetAmplitude(2, 35, "");
-            device.SetGain(2, GainValueE.G5e1, "");
-            device.SetFrequency(2, 750, "");
-            Assert.Equal(35, device.GetAmplitude(2, ""));
-            Assert.Equal(GainValueE.G5e1, device.GetGain(2));
-            Assert.Equal(750, device.GetFrequency(2, ""));
-            Assert.Equal(GainValueE.G1, device.GetGain(3));
+            Ui.Run(() =>
+            {
+                var device = new TestingMode(Source.Testing);
+                device.SetAmplitude(2, 35, "");
+                device.SetGain(2, GainValueE.G5e1, "");
+                device.SetFrequency(2, 750, "");
+                Assert.Equal(35, device.GetAmplitude(2, ""));
+                Assert.Equal(GainValueE.G5e1, device.GetGain(2));
+                Assert.Equal(750, device.GetFrequency(2, ""));
+                Assert.Equal(GainValueE.G1, device.GetGain(3));
+            });
         }
 
         [Fact]
         public void GainStepsConvertToVoltsAndBack()
         {
-            var gain = new GainValue(GainValueE.G5e1);
-            Assert.Equal(gain.GainDoubleValue(), ralviVoGains.GainFromIndex(GainValueE.G5e1));
-            Assert.Equal((int)GainValueE.G5e1, ralviVoGains.IndexFromGain(gain.GainDoubleValue()));
+            Ui.Run(() =>
+            {
+                var gain = new GainValue(GainValueE.G5e1);
+                Assert.Equal(gain.GainDoubleValue(), ralviVoGains.GainFromIndex(GainValueE.G5e1));
+                Assert.Equal((int)GainValueE.G5e1, ralviVoGains.IndexFromGain(gain.GainDoubleValue()));
+            });
         }
 
         [Fact]
         public void LanguageSupportFallsBackToEnglishText()
         {
-            var language = new LanguageSupport("SoftwareUpdateLibrary.Properties.Resource", typeof(SoftwareUpdate).Assembly, "en", null);
-            Assert.Equal("Weekly", language.GetString("Preference_Time_Weekly", "Weekly"));
+            Ui.Run(() =>
+            {
+                var language = new LanguageSupport("SoftwareUpdateLibrary.Properties.Resource", typeof(SoftwareUpdate).Assembly, "en", null);
+                Assert.Equal("Weekly", language.GetString("Preference_Time_Weekly", "Weekly"));
+            });
         }
 
         private static T Replied<T>(T command, params string[] lines) where T : C4DCommands
@@ -185,34 +207,40 @@ namespace Er8_Utility.Tests
         [Fact]
         public void RepliesAreReadAsTheDeviceSendsThem()
         {
-            var info = Replied(new ChanInfo(), "C4D", "Frequency 500", "Overload none", "Channel 1 3 x 4", "HeadGain", "Range", "Filter", "Offset", "Excite", "Reading", "Status").ProcessReplyChannelInfo();
-            Assert.Equal(3, info.SerialChannelCount);
-            Assert.Equal(3, info.LookupChannel(4).mChannelOrder);
-            Assert.Null(Replied(new ChanInfo(), "too", "short").ProcessReplyChannelInfo());
+            Ui.Run(() =>
+            {
+                var info = Replied(new ChanInfo(), "C4D", "Frequency 500", "Overload none", "Channel 1 3 x 4", "HeadGain", "Range", "Filter", "Offset", "Excite", "Reading", "Status").ProcessReplyChannelInfo();
+                Assert.Equal(3, info.SerialChannelCount);
+                Assert.Equal(3, info.LookupChannel(4).mChannelOrder);
+                Assert.Null(Replied(new ChanInfo(), "too", "short").ProcessReplyChannelInfo());
 
-            Replied(new HInfoChan(), "Head", "Channel 1 3 4", "Type Normal ET128 EA010", "SysGain", "HeadGain").ProcessReplyChannelInfo(info);
-            Assert.Equal(HeadType.ET128, info.LookupChannel(3).ChannelType);
-            Assert.Equal(HeadType.EA010, info.LookupChannel(4).ChannelType);
-            Assert.Equal("0.10", new Range(4, true, HeadType.EA010, Range.RangeE.V005).SetArgumentString());
-            Assert.Equal(Range.RangeE.V005, Replied(new Range(4, true, HeadType.EA010), "channel 4 range = 0.10").ProcessReplyRange());
-            Assert.Equal(Range.RangeE.V05, Replied(new Range(1, true, HeadType.Normal), "channel 1 range = 0.5").ProcessReplyRange());
-            Assert.Equal(Filter.FilterE.fOFF, Replied(new Filter(1, true), "channel 1 filter = off").ProcessReplyFilter());
+                Replied(new HInfoChan(), "Head", "Channel 1 3 4", "Type Normal ET128 EA010", "SysGain", "HeadGain").ProcessReplyChannelInfo(info);
+                Assert.Equal(HeadType.ET128, info.LookupChannel(3).ChannelType);
+                Assert.Equal(HeadType.EA010, info.LookupChannel(4).ChannelType);
+                Assert.Equal("0.10", new Range(4, true, HeadType.EA010, Range.RangeE.V005).SetArgumentString());
+                Assert.Equal(Range.RangeE.V005, Replied(new Range(4, true, HeadType.EA010), "channel 4 range = 0.10").ProcessReplyRange());
+                Assert.Equal(Range.RangeE.V05, Replied(new Range(1, true, HeadType.Normal), "channel 1 range = 0.5").ProcessReplyRange());
+                Assert.Equal(Filter.FilterE.fOFF, Replied(new Filter(1, true), "channel 1 filter = off").ProcessReplyFilter());
 
-            Assert.Equal("get channel 2 excite", new Excite(2, true).GetCommand());
-            Assert.Equal("set excite 40", new Excite(1, false, 40).SetCommand());
-            Assert.Equal(-1, Replied(new ET128Reference(-1), "reference = off").ProcessReplyInt());
-            Assert.Equal(2, Replied(new ET128Reference(-1), "reference = 2").ProcessReplyInt());
-            Assert.Equal(0.25, Replied(new GetOneSample(info, 3), "0.5 0.25 0.125").ProcessReplyDouble());
-            Assert.Equal(-9999.0, Replied(new Frequency(), "frequency =").ProcessReplyDouble());
-            Assert.Equal("ER825", Replied(new C4DSerial.Version(), "version ER825 20.0").GetDeviceName());
+                Assert.Equal("get channel 2 excite", new Excite(2, true).GetCommand());
+                Assert.Equal("set excite 40", new Excite(1, false, 40).SetCommand());
+                Assert.Equal(-1, Replied(new ET128Reference(-1), "reference = off").ProcessReplyInt());
+                Assert.Equal(2, Replied(new ET128Reference(-1), "reference = 2").ProcessReplyInt());
+                Assert.Equal(0.25, Replied(new GetOneSample(info, 3), "0.5 0.25 0.125").ProcessReplyDouble());
+                Assert.Equal(-9999.0, Replied(new Frequency(), "frequency =").ProcessReplyDouble());
+                Assert.Equal("ER825", Replied(new C4DSerial.Version(), "version ER825 20.0").GetDeviceName());
+            });
         }
 
         [Fact]
         public void APortThatCannotOpenFailsTheSetUp()
         {
-            var device = new SerialInterfaceC4D();
-            device.DeviceSelected(new C4DSharedStruct("/dev/ttyUSB99", "none", true, "/dev/ttyUSB99"));
-            Assert.False(device.SetUpComPort());
+            Ui.Run(() =>
+            {
+                var device = new SerialInterfaceC4D();
+                device.DeviceSelected(new C4DSharedStruct("/dev/ttyUSB99", "none", true, "/dev/ttyUSB99"));
+                Assert.False(device.SetUpComPort());
+            });
         }
     }
 }

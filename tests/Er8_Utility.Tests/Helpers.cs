@@ -1,9 +1,11 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.ExceptionServices;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
@@ -81,6 +83,46 @@ namespace Er8_Utility.Tests
     public static class Ui
     {
         public static readonly string RepoRoot = FindRoot();
+        private static readonly BlockingCollection<Action> Work = StartThread();
+
+        /// <summary>
+        /// Every test's windows live on one thread, as in the program.
+        /// </summary>
+        private static BlockingCollection<Action> StartThread()
+        {
+            var work = new BlockingCollection<Action>();
+            var thread = new Thread(() =>
+            {
+                foreach (var action in work.GetConsumingEnumerable())
+                    action();
+            }) { IsBackground = true };
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            return work;
+        }
+
+        public static void Run(Action test)
+        {
+            Exception failure = null;
+            using (var done = new ManualResetEventSlim())
+            {
+                Work.Add(() =>
+                {
+                    try
+                    {
+                        test();
+                    }
+                    catch (Exception e)
+                    {
+                        failure = e;
+                    }
+                    done.Set();
+                });
+                done.Wait();
+            }
+            if (failure != null)
+                ExceptionDispatchInfo.Capture(failure).Throw();
+        }
 
         private static string FindRoot()
         {
