@@ -1,12 +1,12 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using System.Xml;
-using C4DInterface;
-using Er8_Utility.Forms;
+using Microsoft.Win32;
 using Xunit;
 
 namespace Er8_Utility.Tests
@@ -34,9 +34,57 @@ namespace Er8_Utility.Tests
                     Assert.Contains("> get info", detector.Log);
                     Assert.Contains("> get hinfo", detector.Log);
                     program.Close();
-                    // Closing puts the device back in prompt mode.
+                }
+            });
+        }
+
+        [Fact]
+        public void WithNoDetectorTheSelectorsAnalysisModeRunsWithoutHardware()
+        {
+            Ui.Run(() =>
+            {
+                using (var dialogs = new DialogCloser("Analysis Mode", "DeviceSelector"))
+                {
+                    var program = Ui.Start();
+                    Assert.Contains("Select a C4D device", dialogs.Captions);
+                    Assert.Contains("Running in Analysis Mode", Ui.Find<RichTextBox>(program, "bufferWindow").Text);
+                    Assert.Equal("Analysis Mode", Ui.Find<Label>(program, "HardWareVersionLabel").Text);
+                    Assert.Empty(Ui.Channels(program));
+                    program.Close();
+                }
+            });
+        }
+
+        [Fact]
+        public void QuitInTheSelectorEndsTheProgram()
+        {
+            var start = new ProcessStartInfo("mono", "\"" + new Uri(typeof(Ui).Assembly.CodeBase).LocalPath + "\" Quit") { UseShellExecute = false };
+            using (var child = Process.Start(start))
+            {
+                var ended = child.WaitForExit(30000);
+                if (!ended)
+                    child.Kill();
+                Assert.True(ended);
+                Assert.Equal(0, child.ExitCode);
+            }
+        }
+
+        [Fact]
+        public void ClosingPutsTheDeviceInPromptModeAndSavesTheSettings()
+        {
+            Ui.Run(() =>
+            {
+                using (var detector = new Detector(Port))
+                {
+                    var program = Ui.Start();
+                    var home = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+                    Properties.Settings.Default.WelcomeCenterProjectHome = home;
+                    Assert.DoesNotContain("> prompt on", detector.Log);
+                    program.Close();
                     Thread.Sleep(300);
                     Assert.Contains("> prompt on", detector.Log);
+                    Properties.Settings.Default.Reload();
+                    Assert.Equal(home, Properties.Settings.Default.WelcomeCenterProjectHome);
                 }
             });
         }
@@ -338,22 +386,56 @@ namespace Er8_Utility.Tests
             Ui.Run(() =>
             {
                 using (new Detector(Port, "--channels 2 --heads Normal,EA025 --version 25"))
+                using (var dialogs = new DialogCloser(null, "About", "C4DHeadInfo"))
                 {
                     var program = Ui.Start();
-                    var about = new About((DeviceManager)Ui.Field(program, "_mDeviceManager"));
-                    var text = about.Controls.OfType<TextBox>().Single().Text;
+                    Ui.Raise(program, "aboutToolStripMenuItem_Click");
+                    var text = dialogs.Texts.ToString();
+                    Assert.Contains(Er8Utility.AppAndVersionString(), text);
                     Assert.Contains("Normal, Chan:1", text);
                     Assert.Contains("EA025, Chan:2", text);
-                    Assert.Contains(Er8Utility.AppAndVersionString(), about.Controls.OfType<Label>().Single().Text);
-                    about.Dispose();
 
-                    bool ok;
-                    var head = Ui.Channels(program)[1].GetHeadInfo(out ok);
-                    var lines = head.Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
-                    Assert.Equal(19, lines.Length);
-                    Assert.Equal("Head data, channel 2", lines[0]);
-                    Assert.Equal("Type: EA025", lines[1]);
+                    Ui.Raise(program, "getHeadInfoToolStripMenuItem_Click");
+                    Assert.Equal(new[] { "About", "Head info" }, dialogs.Captions);
+                    var head = dialogs.Texts.ToString().Substring(text.Length);
+                    var channel2 = head.Substring(head.IndexOf("Head data for channel :2", StringComparison.Ordinal));
+                    var lines = channel2.Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
+                    Assert.Equal("Head data, channel 2", lines[1]);
+                    Assert.Equal("Type: EA025", lines[2]);
+                    Assert.Equal("-----------", lines[20]);
                     program.Close();
+                }
+            });
+        }
+
+        [Fact]
+        public void TheProfilerIsStartedWhereItsUninstallEntryPointsElseReportedMissing()
+        {
+            Ui.Run(() =>
+            {
+                const string entry = @"Software\Microsoft\Windows\CurrentVersion\Uninstall\ralviVo_C4DProfilerV2";
+                Registry.LocalMachine.DeleteSubKeyTree(entry, false);
+                var folder = Path.Combine(Path.GetTempPath(), "profiler-" + Guid.NewGuid());
+                Directory.CreateDirectory(folder);
+                var ran = Path.Combine(folder, "ran");
+                var profiler = Path.Combine(folder, "C4D Profiler V2.exe");
+                File.WriteAllText(profiler, "#!/bin/sh\ntouch '" + ran + "'\n");
+                Process.Start("chmod", "+x \"" + profiler + "\"").WaitForExit();
+                using (var dialogs = new DialogCloser("Analysis Mode", "DeviceSelector"))
+                {
+                    var program = Ui.Start();
+                    Ui.Raise(program, "c4DProfilerToolStripMenuItem_Click");
+                    Assert.Contains("C4D Profiler V2 not found.", dialogs.Captions);
+                    Assert.False(program.IsDisposed);
+
+                    using (var key = Registry.LocalMachine.CreateSubKey(entry))
+                        key.SetValue("UninstallString", Path.Combine(folder, "uninstall.exe"));
+                    Ui.Raise(program, "c4DProfilerToolStripMenuItem_Click");
+                    Registry.LocalMachine.DeleteSubKeyTree(entry);
+                    Assert.True(program.IsDisposed);
+                    for (var i = 0; i < 100 && !File.Exists(ran); i++)
+                        Thread.Sleep(50);
+                    Assert.True(File.Exists(ran));
                 }
             });
         }

@@ -182,9 +182,9 @@ namespace Er8_Utility.Tests
         {
             Ui.Run(() =>
             {
-                var gain = new GainValue(GainValueE.G5e1);
-                Assert.Equal(gain.GainDoubleValue(), ralviVoGains.GainFromIndex(GainValueE.G5e1));
-                Assert.Equal((int)GainValueE.G5e1, ralviVoGains.IndexFromGain(gain.GainDoubleValue()));
+                Assert.Equal(0.5, new GainValue(GainValueE.G5e1).GainDoubleValue());
+                Assert.Equal(11, ralviVoGains.IndexFromGain(0.1000001));
+                Assert.Equal(-1, ralviVoGains.IndexFromGain(0.3));
             });
         }
 
@@ -193,8 +193,9 @@ namespace Er8_Utility.Tests
         {
             Ui.Run(() =>
             {
-                var language = new LanguageSupport("SoftwareUpdateLibrary.Properties.Resource", typeof(SoftwareUpdate).Assembly, "en", null);
-                Assert.Equal("Weekly", language.GetString("Preference_Time_Weekly", "Weekly"));
+                var language = new LanguageSupport("SolmeZa.Dialogs.SimpleWelcomeCenter", typeof(SimpleWelcomeCenter).Assembly, "en", null);
+                Assert.Equal("Clear list", language.GetString("buttonClearList.Text", "fallback"));
+                Assert.Equal("fallback", language.GetString("NoSuchKey", "fallback"));
             });
         }
 

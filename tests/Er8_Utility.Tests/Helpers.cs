@@ -54,21 +54,30 @@ namespace Er8_Utility.Tests
     }
 
     /// <summary>
-    /// Closes every message box that opens while it lives, keeping its caption.
+    /// Closes every message box, and every window of the types named, that opens while it lives,
+    /// keeping its caption and the text of its controls; a window with a button reading answer
+    /// gets that button pressed instead.
     /// </summary>
     public sealed class DialogCloser : IDisposable
     {
         public readonly List<string> Captions = new List<string>();
+        public readonly StringBuilder Texts = new StringBuilder();
         private readonly System.Windows.Forms.Timer _timer = new System.Windows.Forms.Timer { Interval = 100 };
 
-        public DialogCloser()
+        public DialogCloser(string answer = null, params string[] windows)
         {
             _timer.Tick += (s, e) =>
             {
-                foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name.Contains("MessageBox")).ToList())
+                foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name.Contains("MessageBox") || windows.Contains(f.GetType().Name)).ToList())
                 {
                     Captions.Add(form.Text);
-                    form.Close();
+                    foreach (Control control in form.Controls)
+                        Texts.AppendLine(control.Text);
+                    var button = form.Controls.OfType<Button>().FirstOrDefault(b => b.Text == answer);
+                    if (button != null)
+                        button.PerformClick();
+                    else
+                        form.Close();
                 }
             };
             _timer.Start();
@@ -82,6 +91,17 @@ namespace Er8_Utility.Tests
 
     public static class Ui
     {
+        /// <summary>
+        /// Run as a program of its own, for a test that ends the process: the program's own start,
+        /// with the device selector answered by the button that the first argument names.
+        /// </summary>
+        [STAThread]
+        public static void Main(string[] args)
+        {
+            using (new DialogCloser(args[0], "DeviceSelector"))
+                typeof(Er8Utility).Assembly.EntryPoint.Invoke(null, new object[] { new string[0] });
+        }
+
         public static readonly string RepoRoot = FindRoot();
         private static readonly BlockingCollection<Action> Work = StartThread();
 
