@@ -397,7 +397,7 @@ namespace Er8_Utility.Tests
 
                     Ui.Raise(program, "getHeadInfoToolStripMenuItem_Click");
                     Assert.Equal(new[] { "About", "Head info" }, dialogs.Captions);
-                    var head = dialogs.Texts.ToString().Substring(text.Length);
+                    var head = dialogs.Texts.ToString();
                     var channel2 = head.Substring(head.IndexOf("Head data for channel :2", StringComparison.Ordinal));
                     var lines = channel2.Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
                     Assert.Equal("Head data, channel 2", lines[1]);
