@@ -22,7 +22,7 @@ namespace C4DInterface
         #endregion
 
         #region Public Members
-        public C4DSharedStruct GetDevice { get { return Mc4DSharedStruct; } }
+        public C4DSharedStruct GetDevice { get { return MDevice; } }
         #endregion
 
         #region IDevInterface Members

@@ -128,7 +128,7 @@ namespace C4DInterface
 
         public C4DSharedStruct GetDevice
         {
-            get { return MIc4DSharedStruct; }
+            get { return mDevice; }
         }
 
         public HeadType DeviceMode { get; private set; }
@@ -355,12 +355,13 @@ namespace C4DInterface
                         controller.AddToBuffer("Try again....................n", SerialThread.DebugLevel.Normal);
 
                         controller.Disconnect();
+                        chanList = null;
 
                         controller = new C4DSerial.Controller();
                     }
 
-                    // Channel list problems after both tries fall through to false rather than
-                    // throwing.
+                    // A failed try drops its channel list, so failing both tries, or channel list
+                    // problems, fall through to false rather than throwing.
                     if (chanList != null && chanList.SerialChannelCount > 0)
                     {
                         double version = Version();
@@ -432,7 +433,8 @@ namespace C4DInterface
 
         /// <summary>
         /// Returns -9999 when the port status is already bad. If the read fails the result is 0 and
-        /// the result flag is cleared; exceptions are swallowed and leave the result at 0.
+        /// the result flag is cleared; exceptions are logged, clear the flag too and leave the
+        /// result at 0.
         /// </summary>
         public double GetSingleValue(int channel, string debugString)
         {
@@ -467,7 +469,8 @@ namespace C4DInterface
                 }
                 catch
                 {
-
+                    mResultSet = false;
+                    DebugLogging.DebugWriteLine(IssueLevelE.Error, "GetSingleValue catch");
                 }
 
                 return mResult;
@@ -1037,16 +1040,19 @@ namespace C4DInterface
 
         /// <summary>
         /// Switches the device back out of binary mode, then waits 50 ms so the command goes out
-        /// before the port is closed. It runs without the serial lock.
+        /// before the port is closed. It holds the serial lock like every other command.
         /// </summary>
         public void DisConnectUsb()
         {
-            ver = new C4DSerial.Prompt(true); // true back to USB mode
-            controller.SetCommand(ref ver, out mCommandsWorking);
+            lock (mSerialBlocker)
+            {
+                ver = new C4DSerial.Prompt(true); // true back to USB mode
+                controller.SetCommand(ref ver, out mCommandsWorking);
 
-            Thread.Sleep(50); //so it gets there before disconnect
+                Thread.Sleep(50); //so it gets there before disconnect
 
-            controller.Disconnect();
+                controller.Disconnect();
+            }
         }
 
         public List<C4DSharedStruct> GetListOfDevices()

@@ -107,9 +107,9 @@ namespace C4DInterface
         #region Public Members
 
         /// <summary>
-        /// DeviceSelected writes MDevice, not the field returned here.
+        /// The device that DeviceSelected stored.
         /// </summary>
-        public C4DSharedStruct GetDevice{ get { return Mc4DSharedStruct; } }
+        public C4DSharedStruct GetDevice{ get { return MDevice; } }
 
         #endregion
 

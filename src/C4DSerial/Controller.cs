@@ -145,9 +145,9 @@ namespace C4DSerial
 
                     bool portOpen = mSerialThread.PortOpen(); // Debugging time out point
 
-                    // A closed port counts as a timeout on every pass, so failure comes after two
-                    // waits.
-                    if (!portOpen || state > timeOut) 
+                    // A closed port counts as a timeout on every pass without a signal, so failure
+                    // comes after two waits.
+                    if (!signalState && (!portOpen || state > timeOut))
                     {
                         // If this fails, a list of commands that started, ended, cancelled
                         // should be available for printing.

@@ -290,8 +290,9 @@ namespace C4DSerial
                     Thread.Sleep(5);
                 }
 
-                // aborted is the only early way out; whatever was collected is still stored.
-                if (aborted)
+                // aborted, or a port that is no longer open, ends the wait early; whatever was
+                // collected is still stored.
+                if (aborted || !mEcorderSerial.IsOpen)
                     break;
 
             }
@@ -419,6 +420,9 @@ namespace C4DSerial
                              )
             {
                 Disconnect();
+                // Disconnect returns at once while mPortOpen is false, so a port that did open is
+                // closed here.
+                mEcorderSerial.Dispose();
                 return false;
             }
             
@@ -543,22 +547,22 @@ namespace C4DSerial
             // Walks Enum\<bus>\<VID/PID key>\<instance>\Device Parameters and reads PortName. A
             // missing key makes OpenSubKey return null, and the resulting exception reaches
             // GetDeviceList, which returns null.
-            RegistryKey rk2 = rk1.OpenSubKey("SYSTEM\\CurrentControlSet\\Enum");
+            using (RegistryKey rk2 = rk1.OpenSubKey("SYSTEM\\CurrentControlSet\\Enum"))
             foreach (string s3 in rk2.GetSubKeyNames())
             {
-                RegistryKey rk3 = rk2.OpenSubKey(s3);
+                using (RegistryKey rk3 = rk2.OpenSubKey(s3))
                 foreach (string s in rk3.GetSubKeyNames())
                 {
                     if (_rx.Match(s).Success)
                     {
-                        RegistryKey rk4 = rk3.OpenSubKey(s);
+                        using (RegistryKey rk4 = rk3.OpenSubKey(s))
                         foreach (string s2 in rk4.GetSubKeyNames())
                         {
-                            RegistryKey rk5 = rk4.OpenSubKey(s2);
+                            using (RegistryKey rk5 = rk4.OpenSubKey(s2))
                             if (rk5 != null)
                             {
                                 string val = (string)rk5.GetValue("FriendlyName");
-                                RegistryKey rk6 = rk5.OpenSubKey("Device Parameters");
+                                using (RegistryKey rk6 = rk5.OpenSubKey("Device Parameters"))
                                 // Instances without Device Parameters are skipped.
                                 if (rk6 != null)
                                 {

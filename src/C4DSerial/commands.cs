@@ -787,14 +787,14 @@ namespace C4DSerial
         protected override int GetInt(int index)
         {
 
-            // The device reports OFF for no reference, mapped back to -1 to match the set side.
-            if (mResult[index].Equals(OFF, StringComparison.CurrentCultureIgnoreCase))
-            {
-                return -1;
-            }
-
             try
             {
+                // The device reports OFF for no reference, mapped back to -1 to match the set side.
+                if (mResult[index].Equals(OFF, StringComparison.CurrentCultureIgnoreCase))
+                {
+                    return -1;
+                }
+
                 return Convert.ToInt32(mResult[index], cultureInfo);
             }
             catch

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.IO.Ports;
 using System.Linq;
 using System.Net;
 using System.Reflection;
@@ -227,10 +228,25 @@ namespace Er8_Utility.Tests
                 Assert.Equal("set excite 40", new Excite(1, false, 40).SetCommand());
                 Assert.Equal(-1, Replied(new ET128Reference(-1), "reference = off").ProcessReplyInt());
                 Assert.Equal(2, Replied(new ET128Reference(-1), "reference = 2").ProcessReplyInt());
+                Assert.Equal(C4DTools.InValid, Replied(new ET128Reference(-1), "reference =").ProcessReplyInt());
                 Assert.Equal(0.25, Replied(new GetOneSample(info, 3), "0.5 0.25 0.125").ProcessReplyDouble());
                 Assert.Equal(-9999.0, Replied(new Frequency(), "frequency =").ProcessReplyDouble());
                 Assert.Equal("ER825", Replied(new C4DSerial.Version(), "version ER825 20.0").GetDeviceName());
             });
+        }
+
+        [Fact]
+        public void AReplyWaitEndsWhenThePortIsClosed()
+        {
+            var serial = new SerialThread { mC4DCommands = new ChanInfo() };
+            typeof(SerialThread).GetField("mEcorderSerial", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(serial, new SerialPort());
+            var receiving = new Thread(() => Ui.Call(serial, "spSerial_DataReceived", null, null)) { IsBackground = true };
+            receiving.Start();
+            var ended = receiving.Join(3000);
+            serial.aborted = true;
+            Controller.mWaitTillDone.Reset();
+            Assert.True(ended);
+            Assert.True(serial.mReadyLock.WaitOne(0));
         }
 
         [Fact]
