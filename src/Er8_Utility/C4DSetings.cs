@@ -130,9 +130,7 @@ namespace Er8_Utility
                 };
             //For the clone we want the state, which cause output based on relative value.  Channel of course should not be updated for such a move.
 
-            MarkAllForUpdate();
-			// MarkAllForUpdate above raises this instance's flags, not the clone's. Calling Clone
-			// therefore also forces a full resend from the source.
+            newSetting.MarkAllForUpdate();
 			return newSetting;
         }
 

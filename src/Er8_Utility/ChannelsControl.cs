@@ -529,7 +529,7 @@ namespace Er8_Utility
         private void ZeroTextBox_Validating(object sender, System.ComponentModel.CancelEventArgs e)
         {
             float value;
-            bool result = float.TryParse(ZeroTextBox.Text, out value);
+            bool result = float.TryParse(ZeroTextBox.Text, NumberStyles.Float, CultureInfo, out value);
             // Offsets outside -100..100, or text that does not parse, are rejected and the box is
             // reset to the stored value.
             if ((result) && (value >= -100 && value <= 100))
@@ -611,7 +611,7 @@ namespace Er8_Utility
                     LinkedCheckBox.Checked = value.BooleanValue;
                     return;
                 case SettingsE.Et126Mk2Box:
-                    if (SysGainHeadExist)
+                    if (!SysGainHeadExist)
                     {
                         ET126MK2_CheckBox.Enabled = false;
                     }

@@ -212,8 +212,9 @@ namespace Er8_Utility
         #endregion
         protected override void OnFormClosing(FormClosingEventArgs e)
         {
-            // The USB link is released before the base closing logic runs.
-            _mDeviceInterface.DisConnectUsb();
+            // The USB link is released before the base closing logic runs. There is none when the
+            // device selector was left without a choice.
+            _mDeviceInterface?.DisConnectUsb();
             base.OnFormClosing(e);
         }
 
@@ -236,7 +237,7 @@ namespace Er8_Utility
 
                 var size = e.Size;
                 flowLayoutPanel1.Controls[i].Location = new Point(3, offset);
-                flowLayoutPanel1.Controls[i].Size = new Size(flowLayoutPanel1.Size.Width, offset);
+                flowLayoutPanel1.Controls[i].Size = new Size(flowLayoutPanel1.Size.Width, size.Height);
                 offset += size.Height + itemGap;
             }
             ResumeLayout(false);
@@ -1397,7 +1398,8 @@ namespace Er8_Utility
             if (ET128Mode)
                 return;
             float v;
-            var done3 = float.TryParse(FullScaleOutputComboBox.Text, out v);
+            // Parsed in the invariant format that the list and the stored value are shown in.
+            var done3 = float.TryParse(FullScaleOutputComboBox.Text, NumberStyles.Float, CultureInfo, out v);
             // Any value from 0 to 5 V is accepted here, even though the list only offers 1, 2.5
             // and 5.
             if (done3 && v >= 0 && v <= 5)

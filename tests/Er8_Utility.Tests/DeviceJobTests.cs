@@ -165,7 +165,7 @@ namespace Er8_Utility.Tests
                         Ui.Find<Label>(channel, "StatusLabel").Text);
                     program.Close();
                 }
-            });
+            }, "de-DE");
         }
 
         [Fact]
@@ -247,7 +247,7 @@ namespace Er8_Utility.Tests
                     Assert.Equal("Currently:2.5V", Ui.Find<Label>(program, "FullScaleOutputCurrentLabel").Text);
                     program.Close();
                 }
-            });
+            }, "de-DE");
         }
 
         [Fact]

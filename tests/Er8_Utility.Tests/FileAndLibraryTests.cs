@@ -186,6 +186,9 @@ namespace Er8_Utility.Tests
                 Assert.Equal(0.5, new GainValue(GainValueE.G5e1).GainDoubleValue());
                 Assert.Equal(11, ralviVoGains.IndexFromGain(0.1000001));
                 Assert.Equal(-1, ralviVoGains.IndexFromGain(0.3));
+                Assert.Equal(1u, new GainValue(GainValueE.G1e6).MicroGainValue());
+                Assert.True(new GainValue(GainValueE.G500) > new GainValue(GainValueE.G200));
+                Assert.False(new GainValue(GainValueE.G500) < new GainValue(GainValueE.G200));
             });
         }
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -121,21 +122,28 @@ namespace Er8_Utility.Tests
             return work;
         }
 
-        public static void Run(Action test)
+        /// <summary>
+        /// Runs a test on the windows' thread, in the culture named, if any.
+        /// </summary>
+        public static void Run(Action test, string culture = null)
         {
             Exception failure = null;
             using (var done = new ManualResetEventSlim())
             {
                 Work.Add(() =>
                 {
+                    var previous = Thread.CurrentThread.CurrentCulture;
                     try
                     {
+                        if (culture != null)
+                            Thread.CurrentThread.CurrentCulture = new CultureInfo(culture);
                         test();
                     }
                     catch (Exception e)
                     {
                         failure = e;
                     }
+                    Thread.CurrentThread.CurrentCulture = previous;
                     done.Set();
                 });
                 done.Wait();

@@ -90,22 +90,22 @@ namespace GarreRa.Gain
 			return !(person1.mGainValue == person2.mGainValue);
 		}
 		/// <summary>
-		/// Orders by the enum's underlying number, not by numeric gain as CompareTo does; the two
-		/// orders agree only while the enum numbers rise with gain. Both operands must be non-null.
+		/// Orders by numeric gain, as CompareTo does; the enum numbers fall as gain rises. Both
+		/// operands must be non-null.
 		/// </summary>
 		public static bool operator <(GainValue gain1, GainValue gain2)
 		{
-			return gain1.mGainValue < gain2.mGainValue;
+			return gain1.CompareTo(gain2) < 0;
 		}
 		public static bool operator >(GainValue gain1, GainValue gain2)
 		{
-			return gain1.mGainValue > gain2.mGainValue;
+			return gain1.CompareTo(gain2) > 0;
 		}
 		public uint MicroGainValue()
 		{
 			// Rounds to the nearest whole millionth before truncating: a gain of 0.5 gives
-			// 500000.5, stored as 500000 after the integer conversion of the sum.
-			return Convert.ToUInt32((ralviVoGains.GainFromIndex(mGainValue)*1000000) + 0.5);
+			// 500000.5, stored as 500000 once the cast truncates the sum.
+			return (uint)((ralviVoGains.GainFromIndex(mGainValue)*1000000) + 0.5);
 		}
 		public double GainDoubleValue()
 		{
