@@ -117,10 +117,15 @@ namespace LanguageSupportNS
             {
                 return false;
             }
-            // Set before loading, so a failed LoadResource still records the new language while
-            // keeping the previous Cul and ResMan.
+            // Set before loading, which reads it; a failed LoadResource puts the previous language
+            // back, so the switch reports false and a later switch tries again.
+            var previous = MyLanguageE;
             MyLanguageE = language;
-            LoadResource();
+            if (!LoadResource())
+            {
+                MyLanguageE = previous;
+                return false;
+            }
             return true;
         }
         /// <summary>
@@ -157,16 +162,18 @@ namespace LanguageSupportNS
             return Cul;
         }
 
-        private void LoadResource()
+        private bool LoadResource()
         {
             try
             {
                 // CreateSpecificCulture turns a neutral name such as "fr" into a specific culture.
                 Cul = CultureInfo.CreateSpecificCulture(CurrentLanugae());
                 ResMan = new MyResourceManager(mFormType, mBaseName, mAassembly, _mInternalLookupEnabled);
+                return true;
             }
             catch (Exception)
             {
+                return false;
             }
         }
         /// <summary>

@@ -41,6 +41,8 @@ namespace SoftwareUpdateLibrary
         /// </summary>
         private bool DownLoadAndReadFile(Form parentWindow)
         {
+            // Only this download's products count.
+            mSoftwareDetails.Clear();
             string fileProd = DownLoadLink(parentWindow, _mUpdateUrl);
             if (string.Empty != fileProd)
             {
@@ -63,9 +65,11 @@ namespace SoftwareUpdateLibrary
         {
             try
             {
-                var theDialog = new DownLoadingHttp(link, mAppIcon, _mLanguageSupport);
-                (theDialog).ShowDialog(parentWindow);
-                return theDialog.WebPage;
+                using (var theDialog = new DownLoadingHttp(link, mAppIcon, _mLanguageSupport))
+                {
+                    (theDialog).ShowDialog(parentWindow);
+                    return theDialog.WebPage;
+                }
             }
             catch
             {
@@ -163,8 +167,8 @@ namespace SoftwareUpdateLibrary
         }
         public bool ShowPreferenceWindow(Form parentWindow)
         {
-            var thePref = new PreferenceWindows(this, mAppIcon, _mLanguageSupport);
-            (thePref).ShowDialog(parentWindow);
+            using (var thePref = new PreferenceWindows(this, mAppIcon, _mLanguageSupport))
+                (thePref).ShowDialog(parentWindow);
             return true;
         }
         public bool TimeToCheckForUpdates(Form parentWindow)
@@ -236,8 +240,8 @@ namespace SoftwareUpdateLibrary
                     // A malformed version string on either side throws out of this method.
                     if (SoftwareDetails.CompareVersions(item.Version, mCurrentProduct.Version) > 0)
                     {
-                        var theDialog = new UpdatesWindow(mCurrentProduct, item, mAppIcon, _mLanguageSupport);
-                        (theDialog).ShowDialog(parentWindow);
+                        using (var theDialog = new UpdatesWindow(mCurrentProduct, item, mAppIcon, _mLanguageSupport))
+                            (theDialog).ShowDialog(parentWindow);
                         // The first matching newer entry wins. True means the update window was
                         // shown.
                         return true;

@@ -21,9 +21,10 @@ namespace SolmeZa
         public CommonFormHelpers()
         {
             // Every form derived from this class enables debug logging into the per-user
-            // application data folder. It also subscribes to ApplicationExit, so the cleanup
-            // handler is attached once per constructed form.
+            // application data folder. The static cleanup handler is attached to ApplicationExit
+            // once, however many forms are constructed, and holds no form.
             ralviVo.DebugLogging.EnableLogging(Application.UserAppDataPath);
+            Application.ApplicationExit -= OnApplicationExit;
             Application.ApplicationExit += OnApplicationExit;
         } // end constructor
         #endregion
@@ -68,16 +69,16 @@ namespace SolmeZa
                    (showBuildNumber ? "" : "." + myVersion.MinorRevision.ToString() + " " + releaseString);
         }
 
-        protected void OnApplicationExit(object sender, EventArgs e)
+        protected static void OnApplicationExit(object sender, EventArgs e)
         {
             ralviVo.DebugLogging.CleanUp();
         }
 
 		public void Activate(bool restoreIfMinimized)
 		{
-			// A minimized window is restored before activation, because activating it alone would
-			// leave it minimized. The restoreIfMinimized argument is not read.
-			if (WindowState == FormWindowState.Minimized) WindowState = FormWindowState.Normal;
+			// When restoreIfMinimized is set, a minimized window is restored before activation,
+			// because activating it alone would leave it minimized.
+			if (restoreIfMinimized && WindowState == FormWindowState.Minimized) WindowState = FormWindowState.Normal;
 			base.Activate();
 		}
         #endregion // Methods

@@ -41,7 +41,8 @@ namespace ralviVo
         {
             if (gDebugLogging == null)
                 return;
-            gDebugLogging.CleanUpFiles(); ;
+            // Under the writers' lock, so no entry is being written while the file closes.
+            lock (_syncObject) gDebugLogging.CleanUpFiles();
         }
 
         private DebugLogging(string application)
@@ -152,6 +153,7 @@ namespace ralviVo
                     // args is not null.
                     gLogFile.WriteLine(Enum.GetName(typeof(EventE), whatEvent).ToString() + " - " + Enum.GetName(typeof(IssueLevelE), level).ToString()
                         + ": " + (args != null ? String.Format(text, args) : text));
+                    gLogFile.Flush();
                     gLogStream.Flush(true);
                 }
             }

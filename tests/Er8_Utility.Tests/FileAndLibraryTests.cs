@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.IO.Ports;
@@ -72,9 +73,15 @@ namespace Er8_Utility.Tests
             Ui.Run(() =>
             {
                 RecentsToolStripMenuItem.ClearItems();
+                var draft = TempFile("{draft}.c4dconf");
+                RecentsToolStripMenuItem.AddRecentItem(draft);
                 var project = Path.GetDirectoryName(TempFile("project.c4dconf"));
                 var settings = new WelComeCenterSettings(SystemIcons.Application, SystemIcons.Application, "c4dconf", true, project);
                 var welcome = new WelcomeCenter(settings);
+                var constructor = typeof(DataGridViewCellToolTipTextNeededEventArgs).GetConstructors(BindingFlags.Instance | BindingFlags.NonPublic).Single();
+                var tip = (DataGridViewCellToolTipTextNeededEventArgs)constructor.Invoke(constructor.GetParameters().Select(p => p.ParameterType == typeof(string) ? (object)"" : 0).ToArray());
+                Ui.Call(welcome, "RecenlyLayoutPanel_CellToolTipTextNeeded", null, tip);
+                Assert.Equal(draft, tip.ToolTipText);
                 var grid = Ui.Find<DataGridView>(welcome, "DemoFilesLayoutPanel");
                 var names = grid.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[1].Value).ToList();
                 Assert.Contains("project.c4dconf", names);
@@ -154,11 +161,18 @@ namespace Er8_Utility.Tests
                     File.SetLastWriteTime(old, new DateTime(2020, 1, 1).AddDays(i));
                 }
                 var constructor = typeof(DebugLogging).GetConstructor(BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(string) }, null);
-                constructor.Invoke(new object[] { folder });
+                var logging = (DebugLogging)constructor.Invoke(new object[] { folder });
                 var names = Directory.GetFiles(folder).Select(Path.GetFileName).ToList();
                 Assert.DoesNotContain("log-0.log", names);
                 Assert.Contains("log-1.log", names);
                 Assert.Equal(11, names.Count);
+
+                // Each entry reaches the file as it is written, with no clean-up at exit; another
+                // process reads it, as the open log is not shared within this one.
+                logging.DebugWriteLine2Disk(EventE.NoSetE, IssueLevelE.Information, "entry {0}", 1);
+                var log = Directory.GetFiles(folder).Single(f => File.GetLastWriteTime(f).Year > 2020);
+                using (var cat = Process.Start(new ProcessStartInfo("cat", "\"" + log + "\"") { UseShellExecute = false, RedirectStandardOutput = true }))
+                    Assert.Contains("NoSetE - Information: entry 1", cat.StandardOutput.ReadToEnd());
             });
         }
 

@@ -87,9 +87,8 @@ namespace SolmeZa.Dialogs
                 string FileName = files[0];
                 string Ext = Path.GetExtension(FileName);
                 // FileType holds a pattern such as "*.abc", so the dropped file's extension gets a
-                // leading "*" before the comparison. string.Equals is ordinal and case-sensitive,
-                // so "*.ABC" does not match "*.abc".
-                if (mWelComeCenterSettings.FileType.Equals("*" + Ext))
+                // leading "*" before the comparison. Case is ignored, so "*.ABC" matches "*.abc".
+                if (mWelComeCenterSettings.FileType.Equals("*" + Ext, StringComparison.OrdinalIgnoreCase))
                 {
                     this.File2Open = FileName;
                     LoadFile = ActionE.LoadE;

@@ -188,8 +188,8 @@ namespace SolmeZa.Dialogs
                 string filePath = files[0];
                 string ext = System.IO.Path.GetExtension(filePath);
                 // FileType is used both as a Directory.GetFiles pattern and, here, as "*" plus an
-                // extension. The comparison is case-sensitive, so ".XML" does not match "*.xml".
-                if (mWelComeCenterSettings.FileType.Equals("*" + ext))
+                // extension. The comparison ignores case, as the folder listing does.
+                if (mWelComeCenterSettings.FileType.Equals("*" + ext, StringComparison.OrdinalIgnoreCase))
                 {
                     // File2Open and LoadFile are the dialog's results, and the caller reads them
                     // after Close.
@@ -406,20 +406,19 @@ namespace SolmeZa.Dialogs
             {
                 getString = myList[e.RowIndex];
             }
-            // The path is used as a format string, so a path containing braces would make
-            // string.Format throw.
-            e.ToolTipText = string.Format(getString);
+            e.ToolTipText = getString;
         }
 
         private void DemoFilesLayoutPanel_CellToolTipTextNeeded(object sender, DataGridViewCellToolTipTextNeededEventArgs e)
         {
             string[] myList = GetProjectFiles();
             string getString = "";
-            if (e.RowIndex >= 0 && e.RowIndex < myList.Length)
+            // A folder that can't be listed gives no list and no tooltip.
+            if (myList != null && e.RowIndex >= 0 && e.RowIndex < myList.Length)
             {
                 getString = myList[e.RowIndex];
             }
-            e.ToolTipText = string.Format(getString);
+            e.ToolTipText = getString;
         }
         private List<string> ToList(string[] array)
         {
@@ -449,6 +448,7 @@ namespace SolmeZa.Dialogs
                 SetWelcomeCenterProjectPath(dialog.SelectedPath);
                 CreateList();
             }
+            dialog.Dispose();
         }
 
         private void MouseEventHandler_ChangeDemoFolder(object sender, EventArgs e)
@@ -601,10 +601,9 @@ namespace SolmeZa.Dialogs
             int n = DemoFilesLayoutPanel.CurrentCell.RowIndex;
             if (n >= 0)
             {
-                // The folder is listed again at this point. A null result from a failed listing is
-                // not checked before Length is read.
+                // The folder is listed again at this point; a failed listing opens nothing.
                 string[] fileList = GetProjectFiles();
-                if (fileList.Length <= n)
+                if (fileList == null || fileList.Length <= n)
                 {
                     return;
                 }
