@@ -7,6 +7,7 @@ using GarreRa;
 using Gain = GarreRa.Gain;
 using ralviVo;
 using ObjectFactory.HardWareNS;
+using VelveZo.Helpers;
 
 namespace C4DInterface
 {
@@ -99,7 +100,7 @@ namespace C4DInterface
         /// Holds the last command built, and is passed by ref to the controller, so it is shared
         /// state and is only written inside the serial lock.
         /// </summary>
-        private C4DSerial.C4DCommands ver;
+        private C4DSerial.C4DCommands mLastCommand;
 
         private C4DSerial.ChannelInfoController chanList;
         private C4DSerial.Controller controller;
@@ -224,7 +225,7 @@ namespace C4DInterface
         {
         }
 
-        public bool HasErrorHappend()
+        public bool HasErrorHappened()
         {
             return !controller.Checkstatus();
         }
@@ -234,7 +235,7 @@ namespace C4DInterface
             DebugLogging.DebugWriteLine(IssueLevelE.TraceStringE, debug);
         }
 
-        public void TuneOnErrorMessage(Form parent)
+        public void TurnOnErrorMessage(Form parent)
         {
             mParent = parent;
             mShowAlertOnError = true;
@@ -275,8 +276,8 @@ namespace C4DInterface
         {
             lock (mSerialBlocker)
             {
-                ver = new C4DSerial.Version();
-                double version = controller.GetCommand(ref ver, out mCommandsWorking).ProcessReplyDouble();
+                mLastCommand = new C4DSerial.Version();
+                double version = controller.GetCommand(ref mLastCommand, out mCommandsWorking).ProcessReplyDouble();
 
                 return version;
             }
@@ -286,8 +287,8 @@ namespace C4DInterface
         {
             lock (mSerialBlocker)
             {
-                ver = new C4DSerial.Version();
-                return (controller.GetCommand(ref ver, out mCommandsWorking) as C4DSerial.Version).GetDeviceName();
+                mLastCommand = new C4DSerial.Version();
+                return (controller.GetCommand(ref mLastCommand, out mCommandsWorking) as C4DSerial.Version).GetDeviceName();
             }
         }
 
@@ -319,20 +320,20 @@ namespace C4DInterface
                         }
 
                         controller.AddToBuffer("DEBUG: clear buffer\n", SerialThread.DebugLevel.Normal);
-                        ver = new C4DSerial.ClearER_Buffer();
-                        controller.GetCommand(ref ver, out mCommandsWorking);
+                        mLastCommand = new C4DSerial.ClearER_Buffer();
+                        controller.GetCommand(ref mLastCommand, out mCommandsWorking);
                         Thread.Sleep(50);
 
                         //try to work with binary being the default
                         controller.AddToBuffer("DEBUG:Prompt false\n", SerialThread.DebugLevel.Normal);
-                        ver = new C4DSerial.Prompt(false);
-                        controller.SetCommand(ref ver, out mCommandsWorking);
+                        mLastCommand = new C4DSerial.Prompt(false);
+                        controller.SetCommand(ref mLastCommand, out mCommandsWorking);
                         Thread.Sleep(50);
 
                         controller.AddToBuffer("DEBUG:Read ChanInfo\n", SerialThread.DebugLevel.Normal);
-                        ver = new C4DSerial.ChanInfo();
+                        mLastCommand = new C4DSerial.ChanInfo();
                         chanList =
-                            (controller.GetCommand(ref ver, out mCommandsWorking) as ChanInfo)
+                            (controller.GetCommand(ref mLastCommand, out mCommandsWorking) as ChanInfo)
                                 .ProcessReplyChannelInfo();
 
                         // An empty or missing channel list is asked for once more with the same
@@ -340,7 +341,7 @@ namespace C4DInterface
                         if (chanList == null || chanList.SerialChannelCount == 0)
                         {
                             chanList =
-                           (controller.GetCommand(ref ver, out mCommandsWorking) as ChanInfo)
+                           (controller.GetCommand(ref mLastCommand, out mCommandsWorking) as ChanInfo)
                                .ProcessReplyChannelInfo();
                         }
 
@@ -369,10 +370,10 @@ namespace C4DInterface
                                                     "Version:" + version);
                         // Per-channel head info is asked for only when the version is 19 or
                         // higher; below that DeviceMode stays as set by DeviceSelected.
-                        if (version >= 19)
+                        if (version >= C4DTools.Version_SysGainAdded)
                         {
-                            ver = new C4DSerial.HInfoChan();
-                            (controller.GetCommand(ref ver, out mCommandsWorking) as HInfoChan)
+                            mLastCommand = new C4DSerial.HInfoChan();
+                            (controller.GetCommand(ref mLastCommand, out mCommandsWorking) as HInfoChan)
                                 .ProcessReplyChannelInfo(chanList);
 
                             // The device mode follows the type of the first channel, so one ET128
@@ -432,7 +433,7 @@ namespace C4DInterface
 
 
         /// <summary>
-        /// Returns -9999 when the port status is already bad. If the read fails the result is 0 and
+        /// Returns InValid when the port status is already bad. If the read fails the result is 0 and
         /// the result flag is cleared; exceptions are logged, clear the flag too and leave the
         /// result at 0.
         /// </summary>
@@ -445,16 +446,16 @@ namespace C4DInterface
                 {
                     // Distinct from 0 so callers can tell a port failure that happened before
                     // sending.
-                    return -9999;
+                    return C4DTools.InValid;
                 }
 
                 try
                 {
                     mRecordedChan = chanPlus(channel);
 
-                    ver = new C4DSerial.GetOneSample(chanList, mRecordedChan);
+                    mLastCommand = new C4DSerial.GetOneSample(chanList, mRecordedChan);
 
-                    double v = controller.GetCommand(ref ver, out mCommandsWorking).ProcessReplyDouble();
+                    double v = controller.GetCommand(ref mLastCommand, out mCommandsWorking).ProcessReplyDouble();
 
                     if (CheckstatusOK())
                     {
@@ -493,9 +494,9 @@ namespace C4DInterface
 
                 try
                 {
-                    ver = new C4DSerial.GetAllSamples(chanList);
+                    mLastCommand = new C4DSerial.GetAllSamples(chanList);
 
-                    double[] v = controller.GetCommand(ref ver, out mCommandsWorking).ProcessAllReplyDouble();
+                    double[] v = controller.GetCommand(ref mLastCommand, out mCommandsWorking).ProcessAllReplyDouble();
 
                     return v;
                 }
@@ -543,11 +544,9 @@ namespace C4DInterface
 
             lock (mSerialBlocker)
             {
-                double f = amp;
+                mLastCommand = new C4DSerial.Excite(chanPlus(channel), chanList.MoreThanOneChannel, amp);
 
-                ver = new C4DSerial.Excite(chanPlus(channel), chanList.MoreThanOneChannel, f);
-
-                controller.SetCommand(ref ver, out mCommandsWorking);
+                controller.SetCommand(ref mLastCommand, out mCommandsWorking);
 
                 CheckstatusOK();
 
@@ -565,11 +564,10 @@ namespace C4DInterface
 
             lock (mSerialBlocker)
             {
-                double g = 0;
                 // A zero value in the command is used to ask for the current amplitude.
-                ver = new C4DSerial.Excite(chanPlus(channel), chanList.MoreThanOneChannel, 0d);
+                mLastCommand = new C4DSerial.Excite(chanPlus(channel), chanList.MoreThanOneChannel, 0d);
 
-                g = controller.GetCommand(ref ver, out mCommandsWorking).ProcessReplyDouble();
+                double g = controller.GetCommand(ref mLastCommand, out mCommandsWorking).ProcessReplyDouble();
 
                 CheckstatusOK();
 
@@ -586,9 +584,9 @@ namespace C4DInterface
         {
             lock (mSerialBlocker)
             {
-                ver = new C4DSerial.Offset(chanPlus(channel), chanList.MoreThanOneChannel, offset);
+                mLastCommand = new C4DSerial.Offset(chanPlus(channel), chanList.MoreThanOneChannel, offset);
 
-                float o = controller.SetCommand(ref ver, out mCommandsWorking).ProcessReplyFloat();
+                float o = controller.SetCommand(ref mLastCommand, out mCommandsWorking).ProcessReplyFloat();
 
                 if (CheckstatusOK())
                 {
@@ -603,9 +601,9 @@ namespace C4DInterface
         {
             lock (mSerialBlocker)
             {
-                ver = new C4DSerial.Offset(chanPlus(channel), chanList.MoreThanOneChannel, 0f);
+                mLastCommand = new C4DSerial.Offset(chanPlus(channel), chanList.MoreThanOneChannel, 0f);
 
-                float o = controller.GetCommand(ref ver, out mCommandsWorking).ProcessReplyFloat();
+                float o = controller.GetCommand(ref mLastCommand, out mCommandsWorking).ProcessReplyFloat();
 
                 return o;
             }
@@ -618,9 +616,9 @@ namespace C4DInterface
         {
             lock (mSerialBlocker)
             {
-                ver = new C4DSerial.Frequency(frequencyKHz);
+                mLastCommand = new C4DSerial.Frequency(frequencyKHz);
 
-                controller.SetCommand(ref ver, out mCommandsWorking);
+                controller.SetCommand(ref mLastCommand, out mCommandsWorking);
 
                 CheckstatusOK();
             }
@@ -631,10 +629,10 @@ namespace C4DInterface
         {
             lock (mSerialBlocker)
             {
-                // -9999 marks this as a query and not a value to set.
-                ver = new C4DSerial.Frequency(-9999);
+                // InValid marks this as a query and not a value to set.
+                mLastCommand = new C4DSerial.Frequency(C4DTools.InValid);
 
-                double frequency = controller.GetCommand(ref ver, out mCommandsWorking).ProcessReplyDouble();
+                double frequency = controller.GetCommand(ref mLastCommand, out mCommandsWorking).ProcessReplyDouble();
 
                 return frequency;
             }
@@ -650,9 +648,9 @@ namespace C4DInterface
 
             lock (mSerialBlocker)
             {
-                ver = new C4DSerial.ScaleAnalogOut(volatage);
+                mLastCommand = new C4DSerial.ScaleAnalogOut(volatage);
 
-                controller.SetCommand(ref ver, out mCommandsWorking);
+                controller.SetCommand(ref mLastCommand, out mCommandsWorking);
 
                 CheckstatusOK();
 
@@ -669,9 +667,9 @@ namespace C4DInterface
 
             lock (mSerialBlocker)
             {
-                ver = new C4DSerial.ScaleAnalogOut(-9999);
+                mLastCommand = new C4DSerial.ScaleAnalogOut(C4DTools.InValid);
 
-                double volatage = controller.GetCommand(ref ver, out mCommandsWorking).ProcessReplyDouble();
+                double volatage = controller.GetCommand(ref mLastCommand, out mCommandsWorking).ProcessReplyDouble();
 
                 return volatage;
             }
@@ -690,9 +688,9 @@ namespace C4DInterface
 
             lock (mSerialBlocker)
             {
-                ver = new C4DSerial.ET128Reference(channel);
+                mLastCommand = new C4DSerial.ET128Reference(channel);
 
-                controller.SetCommand(ref ver, out mCommandsWorking);
+                controller.SetCommand(ref mLastCommand, out mCommandsWorking);
 
                 CheckstatusOK();
 
@@ -709,9 +707,9 @@ namespace C4DInterface
 
             lock (mSerialBlocker)
             {
-                ver = new C4DSerial.ET128Reference(-1);
+                mLastCommand = new C4DSerial.ET128Reference(-1);
 
-                int refChan = controller.GetCommand(ref ver, out mCommandsWorking).ProcessReplyInt();
+                int refChan = controller.GetCommand(ref mLastCommand, out mCommandsWorking).ProcessReplyInt();
 
                 return refChan;
             }
@@ -730,11 +728,9 @@ namespace C4DInterface
 
             lock (mSerialBlocker)
             {
-                bool g = gain;
+                mLastCommand = new C4DSerial.HeadGain(chanPlus(channel), chanList.MoreThanOneChannel, gain);
 
-                ver = new C4DSerial.HeadGain(chanPlus(channel), chanList.MoreThanOneChannel, g);
-
-                controller.SetCommand(ref ver, out mCommandsWorking).ProcessReplyBoolean();
+                controller.SetCommand(ref mLastCommand, out mCommandsWorking).ProcessReplyBoolean();
 
                 CheckstatusOK();
             }
@@ -750,9 +746,9 @@ namespace C4DInterface
 
             lock (mSerialBlocker)
             {
-                ver = new C4DSerial.HeadGain(chanPlus(channel), chanList.MoreThanOneChannel, false);
+                mLastCommand = new C4DSerial.HeadGain(chanPlus(channel), chanList.MoreThanOneChannel, false);
 
-                bool g = controller.GetCommand(ref ver, out mCommandsWorking).ProcessReplyBoolean();
+                bool g = controller.GetCommand(ref mLastCommand, out mCommandsWorking).ProcessReplyBoolean();
 
                 return g;
             }
@@ -781,9 +777,9 @@ namespace C4DInterface
 
             lock (mSerialBlocker)
             {
-                ver = new C4DSerial.Range(chanPlus(channel), chanList.MoreThanOneChannel, chanList.LookupChannel(chanPlus(channel)).ChannelType, r);
+                mLastCommand = new C4DSerial.Range(chanPlus(channel), chanList.MoreThanOneChannel, chanList.LookupChannel(chanPlus(channel)).ChannelType, r);
 
-                C4DSerial.Range.RangeE tmp = (controller.SetCommand(ref ver, out mCommandsWorking) as Range).ProcessReplyRange();
+                C4DSerial.Range.RangeE tmp = (controller.SetCommand(ref mLastCommand, out mCommandsWorking) as Range).ProcessReplyRange();
 
                 if (CheckstatusOK())
                 {
@@ -802,9 +798,9 @@ namespace C4DInterface
             {
                 Gain.GainValueE enumG = Gain.GainValueE.G5;
 
-                ver = new C4DSerial.Range(chanPlus(channel), chanList.MoreThanOneChannel, chanList.LookupChannel(chanPlus(channel)).ChannelType, C4DSerial.Range.RangeE.V5);
+                mLastCommand = new C4DSerial.Range(chanPlus(channel), chanList.MoreThanOneChannel, chanList.LookupChannel(chanPlus(channel)).ChannelType, C4DSerial.Range.RangeE.V5);
 
-                C4DSerial.Range.RangeE getRange = (controller.GetCommand(ref ver, out mCommandsWorking) as Range).ProcessReplyRange();
+                C4DSerial.Range.RangeE getRange = (controller.GetCommand(ref mLastCommand, out mCommandsWorking) as Range).ProcessReplyRange();
 
                 switch (getRange)
                 {
@@ -836,11 +832,11 @@ namespace C4DInterface
             {
                 C4DSerial.Filter.FilterE fl = C4DSerial.Filter.FilterE.f1;
 
-                if (filterNum == 1)
+                if (filterNum == Serial_C4D_Helpers.Filter_1_hz)
                 {
                     fl = C4DSerial.Filter.FilterE.f1;
                 }
-                else if (filterNum == 10)
+                else if (filterNum == Serial_C4D_Helpers.Filter_10_hz)
                 {
                     fl = C4DSerial.Filter.FilterE.f10;
                 }
@@ -850,9 +846,9 @@ namespace C4DInterface
                 }
 
 
-                ver = new C4DSerial.Filter(chanPlus(channel), chanList.MoreThanOneChannel, fl);
+                mLastCommand = new C4DSerial.Filter(chanPlus(channel), chanList.MoreThanOneChannel, fl);
 
-                C4DSerial.Filter.FilterE setFilter = (controller.SetCommand(ref ver, out mCommandsWorking) as Filter).ProcessReplyFilter();
+                C4DSerial.Filter.FilterE setFilter = (controller.SetCommand(ref mLastCommand, out mCommandsWorking) as Filter).ProcessReplyFilter();
 
 
                 if (CheckstatusOK())
@@ -869,17 +865,17 @@ namespace C4DInterface
         {
             lock (mSerialBlocker)
             {
-                ver = new C4DSerial.Filter(chanPlus(channel), chanList.MoreThanOneChannel, C4DSerial.Filter.FilterE.f1);
+                mLastCommand = new C4DSerial.Filter(chanPlus(channel), chanList.MoreThanOneChannel, C4DSerial.Filter.FilterE.f1);
 
-                C4DSerial.Filter.FilterE getFilter = (controller.GetCommand(ref ver, out mCommandsWorking) as Filter).ProcessReplyFilter();
+                C4DSerial.Filter.FilterE getFilter = (controller.GetCommand(ref mLastCommand, out mCommandsWorking) as Filter).ProcessReplyFilter();
 
                 if (getFilter == C4DSerial.Filter.FilterE.f1)
                 {
-                    return 1;
+                    return Serial_C4D_Helpers.Filter_1_hz;
                 }
                 if (getFilter == C4DSerial.Filter.FilterE.f10)
                 {
-                    return 10;
+                    return Serial_C4D_Helpers.Filter_10_hz;
                 }
 
                 return (int)FilterOFF;
@@ -905,9 +901,9 @@ namespace C4DInterface
                 {
                     Thread.Sleep(5);
 
-                    ver = new C4DSerial.GetOneSample(chanList, mRecordedChan);
+                    mLastCommand = new C4DSerial.GetOneSample(chanList, mRecordedChan);
 
-                    double v = controller.GetCommand(ref ver, out mCommandsWorking).ProcessReplyDouble();
+                    double v = controller.GetCommand(ref mLastCommand, out mCommandsWorking).ProcessReplyDouble();
 
                     mResultSet = CheckstatusOK();
 
@@ -953,9 +949,9 @@ namespace C4DInterface
 
             lock (mSerialBlocker)
             {
-                ver = new C4DSerial.C4DHeadInfo(chanPlus(channel));
+                mLastCommand = new C4DSerial.C4DHeadInfo(chanPlus(channel));
 
-                string info = controller.GetCommand(ref ver, out mCommandsWorking).GetRawString();
+                string info = controller.GetCommand(ref mLastCommand, out mCommandsWorking).GetRawString();
 
                 return info;
             }
@@ -968,9 +964,9 @@ namespace C4DInterface
             lock (mSerialBlocker)
             {
                 TraceString(debugString);
-                ver = new C4DSerial.OffsetAuto(chanPlus(chan), chanList.MoreThanOneChannel);
+                mLastCommand = new C4DSerial.OffsetAuto(chanPlus(chan), chanList.MoreThanOneChannel);
 
-                double v = controller.SetCommand(ref ver, out mCommandsWorking).ProcessReplyDouble();
+                double v = controller.SetCommand(ref mLastCommand, out mCommandsWorking).ProcessReplyDouble();
 
                 if (!CheckstatusOK()) return 0;
 
@@ -1000,20 +996,20 @@ namespace C4DInterface
         {
             lock (mSerialBlocker)
             {
-                ver = new C4DSerial.Excite(chanPlus(channel), chanList.MoreThanOneChannel, 0d);
+                mLastCommand = new C4DSerial.Excite(chanPlus(channel), chanList.MoreThanOneChannel, 0d);
 
-                mAmp = (int)controller.GetCommand(ref ver, out mCommandsWorking).ProcessReplyDouble();
+                mAmp = (int)controller.GetCommand(ref mLastCommand, out mCommandsWorking).ProcessReplyDouble();
                 if (!CheckstatusOK()) return;
 
-                ver = new C4DSerial.Frequency(0);
+                mLastCommand = new C4DSerial.Frequency(0);
 
-                mFreq = controller.GetCommand(ref ver, out mCommandsWorking).ProcessReplyDouble();
+                mFreq = controller.GetCommand(ref mLastCommand, out mCommandsWorking).ProcessReplyDouble();
 
-                ver = new C4DSerial.HeadGain(chanPlus(channel), chanList.MoreThanOneChannel, false);
+                mLastCommand = new C4DSerial.HeadGain(chanPlus(channel), chanList.MoreThanOneChannel, false);
 
                 if (!CheckstatusOK()) return;
 
-                mSaveHeadGain = controller.GetCommand(ref ver, out mCommandsWorking).ProcessReplyBoolean();
+                mSaveHeadGain = controller.GetCommand(ref mLastCommand, out mCommandsWorking).ProcessReplyBoolean();
 
                 if (!CheckstatusOK()) return;
 
@@ -1046,8 +1042,8 @@ namespace C4DInterface
         {
             lock (mSerialBlocker)
             {
-                ver = new C4DSerial.Prompt(true); // true back to USB mode
-                controller.SetCommand(ref ver, out mCommandsWorking);
+                mLastCommand = new C4DSerial.Prompt(true); // true back to USB mode
+                controller.SetCommand(ref mLastCommand, out mCommandsWorking);
 
                 Thread.Sleep(50); //so it gets there before disconnect
 

@@ -411,7 +411,7 @@ namespace C4DSerial
                 // The reply handler is attached only after this block, so no early bytes reach it.
                 char c = (char)27;
                 mEcorderSerial.Write(c.ToString());
-                ClearBuffers2();
+                ClearBuffers();
             }
             catch (Exception oErr)
                         when (  oErr is ArgumentException
@@ -454,7 +454,7 @@ namespace C4DSerial
             }
         }
 
-        private void ClearBuffers2()
+        private void ClearBuffers()
         {
             // Repeats because bytes can arrive between the two discards. It returns only when both
             // buffers are empty at once.

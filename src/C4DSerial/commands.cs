@@ -17,15 +17,15 @@ namespace C4DSerial
         /// <summary>
         /// Expected reply line count including the echo line; LineCount subtracts one.
         /// </summary>
-        protected int mLineCount2 = 2;
+        protected int mLineCountWithEcho = 2;
 
         protected bool mValidResult;
         protected bool mThrowAwayResults;
         /// <summary>
-        /// Token position in the split reply line that holds the value; -9999 makes the getters
+        /// Token position in the split reply line that holds the value; InValid makes the getters
         /// fail unless a subclass sets it.
         /// </summary>
-        protected int mResultArgument = -9999;
+        protected int mResultArgument = InValid;
         protected List<string> mResult;
         protected List<string> mReceivedData;
         protected bool mLogMe = true;
@@ -113,7 +113,7 @@ namespace C4DSerial
             {
                 AssertError("GetDouble");
             }
-            return -9999.0;
+            return InValid;
         }
         //----------------------
         protected double[] GetArrayDouble()
@@ -209,7 +209,7 @@ namespace C4DSerial
             }
             else
             {
-                return -9999.0f;
+                return InValid;
             }
         }
 
@@ -221,7 +221,7 @@ namespace C4DSerial
             {
                 return GetDouble(mResultArgument);
             }
-            return -9999.0;
+            return InValid;
         }
 
         //-------------------------------------------------------------
@@ -302,8 +302,8 @@ namespace C4DSerial
 
         public int LineCount()
         {
-            // Example: mLineCount2 of 12 expects 11 lines to be read.
-            return mLineCount2 - 1; //because "r" doesn't spit back an echo
+            // Example: mLineCountWithEcho of 12 expects 11 lines to be read.
+            return mLineCountWithEcho - 1; //because "r" doesn't spit back an echo
         }
 
         public bool LogMe()
@@ -359,7 +359,7 @@ namespace C4DSerial
             // The reply to the escape character is discarded; only one line is expected.
             mThrowAwayResults = true;
             mResultArgument = 0;
-            mLineCount2 = 1;
+            mLineCountWithEcho = 1;
             // Sends the single ESC character as the whole command, with no "get" prefix.
             mCommand = '\u001B'.ToString();
         }
@@ -454,7 +454,7 @@ namespace C4DSerial
         public Prompt(bool promptState)
         {
             // No reply line is expected and any output is discarded; only the set form is sent.
-            mLineCount2 = 0;
+            mLineCountWithEcho = 0;
             mResultArgument = 1;
             mThrowAwayResults = true;
             mCommand = "prompt";
@@ -525,7 +525,7 @@ namespace C4DSerial
         public ChanInfo()
         {
             mChannelInfo = new ChannelInfoController();
-            mLineCount2 = 12;
+            mLineCountWithEcho = 12;
             mCommand = "info";
         }
         //------------------------
@@ -624,7 +624,7 @@ namespace C4DSerial
 
         public HInfoChan()
         {
-            mLineCount2 = 6;
+            mLineCountWithEcho = 6;
             mCommand = "hinfo";
         }
         //------------------------
@@ -702,10 +702,10 @@ namespace C4DSerial
         private readonly double _khz;
 
         /// <summary>
-        /// -9999 marks a get-only instance; building a set argument from it logs an error and sends
+        /// InValid marks a get-only instance; building a set argument from it logs an error and sends
         /// 0.
         /// </summary>
-        public Frequency(double khz = -9999)
+        public Frequency(double khz = InValid)
         {
             mResultArgument = 2;
             mCommand = "frequency";
@@ -716,7 +716,7 @@ namespace C4DSerial
         public override string SetArgumentString()
         {
             // Compared with a 0.1 tolerance since the sentinel is stored as a double.
-            if (Math.Abs(_khz - (-9999.0)) < 0.1)
+            if (Math.Abs(_khz - InValid) < 0.1)
             {
                 AssertError("Frequency::SetArgumentString");
                 return (0).ToString();
@@ -733,7 +733,7 @@ namespace C4DSerial
     {
         private readonly double _volt;
 
-        public ScaleAnalogOut(double volt = -9999)
+        public ScaleAnalogOut(double volt = InValid)
         {
             mResultArgument = 2;
             mCommand = "fsoutput";
@@ -743,7 +743,7 @@ namespace C4DSerial
         //------------------------
         public override string SetArgumentString()
         {
-            if (Math.Abs(_volt - (-9999.0)) < 0.1)
+            if (Math.Abs(_volt - InValid) < 0.1)
             {
                 AssertError("ScaleAnalogOut::SetArgumentString");
                 return (0).ToString();
@@ -759,14 +759,14 @@ namespace C4DSerial
     public class ET128Reference : C4DCommands
     {
 
-        private readonly double mSetArgument = -9999;
+        private readonly double mSetArgument = InValid;
 
         //------------------------
         public ET128Reference(int refChan)
         {
             mResultArgument = 2;
             mCommand = "reference";
-            // -1 is sent as OFF; the -9999 sentinel stays only if the field initialiser is not
+            // -1 is sent as OFF; the InValid sentinel stays only if the field initialiser is not
             // overwritten, which this constructor always does.
             mSetArgument = refChan;
         }
@@ -774,7 +774,7 @@ namespace C4DSerial
         //------------------------
         public override string SetArgumentString()
         {
-            if (Math.Abs(mSetArgument - (-9999.0)) < 0.1)
+            if (Math.Abs(mSetArgument - InValid) < 0.1)
             {
                 AssertError("ScaleAnalogOut::SetArgumentString");
                 return (0).ToString();
@@ -838,21 +838,21 @@ namespace C4DSerial
     public class HeadGain : C4DCommandsChannel
     {
 
-        readonly bool mheadGain;
+        readonly bool mHeadGain;
 
         public HeadGain(int chan, bool multipleChannels, bool headGain = false)
         {
             // In channel replies the value is token 4, after the echoed channel prefix words.
             mResultArgument = 4;
             mCommand = "headgain";
-            mheadGain = headGain;
+            mHeadGain = headGain;
             MoreThanOneChannel = multipleChannels;
             Channel = chan;
         }
         //------------------------
         public override string SetArgumentString()
         {
-            return mheadGain ? ON : OFF;
+            return mHeadGain ? ON : OFF;
         }
         //-------------
         public bool readState(string state)
@@ -880,20 +880,20 @@ namespace C4DSerial
     public class ET126MK2Gain : C4DCommandsChannel
     {
 
-        readonly bool mheadGain;
+        readonly bool mHeadGain;
 
         public ET126MK2Gain(int chan, bool multipleChannels, bool headGain = false)
         {
             mResultArgument = 4;
             mCommand = "sysgain";
-            mheadGain = headGain;
+            mHeadGain = headGain;
             MoreThanOneChannel = multipleChannels;
             Channel = chan;
         }
         //------------------------
         public override string SetArgumentString()
         {
-            return mheadGain ? ON : OFF;
+            return mHeadGain ? ON : OFF;
         }
         //-------------
         public bool readState(string state)
@@ -1108,11 +1108,11 @@ namespace C4DSerial
         }
         readonly FilterE mFilter;
 
-        public Filter(int chan, bool multipleChannels, FilterE range = FilterE.f1)
+        public Filter(int chan, bool multipleChannels, FilterE filter = FilterE.f1)
         {
             mResultArgument = 4;      
             mCommand = "filter";
-            mFilter = range;
+            mFilter = filter;
             MoreThanOneChannel = multipleChannels;
             Channel = chan;
         }
@@ -1132,7 +1132,7 @@ namespace C4DSerial
             }
         }
         //------------------------
-        public FilterE GetRange(string arg)
+        public FilterE GetFilter(string arg)
         {
             // OFF is tested before "10"; anything else, including "1", reads as f1.
             if (arg.Contains(OFF))
@@ -1154,7 +1154,7 @@ namespace C4DSerial
                 string name = GetString(mResultArgument);
                 if (name != null)
                 {
-                    return GetRange(name);
+                    return GetFilter(name);
                 }
             }
             AssertError("Range::ProcessReplyRange - Read failed");
@@ -1167,7 +1167,7 @@ namespace C4DSerial
     {
         public C4DHeadInfo(int chan)
         {
-            mLineCount2 = 20;
+            mLineCountWithEcho = 20;
             mCommand = "_hidump";
             Channel = chan;
         }

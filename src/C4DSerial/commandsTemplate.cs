@@ -12,11 +12,11 @@ namespace C4DSerial
     public CommandList()
     {
       // The name command takes no input and returns one string value.
-      newComannd.Add(new Commands(Commands.CommandE.NameE, Commands.CommandType.CommandE, "name", Commands.InOutOptionsE.OutOnlyE, 0, null, 1, new[] { Commands.DataTypesE.StringE }));
+      mCommandList.Add(new Commands(Commands.CommandE.NameE, Commands.CommandType.CommandE, "name", Commands.InOutOptionsE.OutOnlyE, 0, null, 1, new[] { Commands.DataTypesE.StringE }));
     
     }
 
-    List<Commands> newComannd = new List<Commands>();
+    List<Commands> mCommandList = new List<Commands>();
   }
 
   public class Commands

@@ -1,4 +1,5 @@
 using System;
+using VelveZo.Helpers;
 
 namespace Er8_Utility
 {
@@ -134,7 +135,7 @@ namespace Er8_Utility
 			return newSetting;
         }
 
-		public void PreSamping()
+		public void PreSampling()
 		{
 			// Note: to ensure values are set correctly, we need to update all depended values and they will be called
 			MarkAllForUpdate();
@@ -156,7 +157,7 @@ namespace Er8_Utility
 				if (value != _mChannel)
 				{
 					_mChannel = value;
-					PreSamping();
+					PreSampling();
 					_mOffSet = 0f;
 				}
 			}
@@ -504,9 +505,9 @@ namespace Er8_Utility
             // reads as 10000.
             switch (_mFilter)
             {
-                case FilterE.F1: return (1);
-                case FilterE.F10: return (10);
-                default: return (10000);
+                case FilterE.F1: return Serial_C4D_Helpers.Filter_1_hz;
+                case FilterE.F10: return Serial_C4D_Helpers.Filter_10_hz;
+                default: return Serial_C4D_Helpers.Filter_OFF;
             }
         }
 		/// <summary>
@@ -517,8 +518,8 @@ namespace Er8_Utility
 		{
 			switch (value)
 			{
-				case 1: return FilterE.F1;
-				case 10: return FilterE.F10;
+				case Serial_C4D_Helpers.Filter_1_hz: return FilterE.F1;
+				case Serial_C4D_Helpers.Filter_10_hz: return FilterE.F10;
 				default: return FilterE.FOff;
 			}
 		}

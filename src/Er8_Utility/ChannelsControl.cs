@@ -322,7 +322,7 @@ namespace Er8_Utility
             FilterComboBox.SelectedIndex = (int)_mCurrentSettings.Filter;
             ZeroTextBox.Text = _mCurrentSettings.OffSet.ToString(CultureInfo);
             RangeComboBox.SelectedIndex = _mCurrentSettings.Range;
-            LinkedCheckBox.Checked = _mParent.AreAllChannesLinked();
+            LinkedCheckBox.Checked = _mParent.AreAllChannelsLinked();
             ET126MK2_CheckBox.Checked = _mCurrentSettings.Et126Mk2Gain;
         }
 
@@ -387,8 +387,7 @@ namespace Er8_Utility
 
             if (turnBufferOn)
             {
-                var @interface = _mInterface as SerialInterfaceC4D;
-                @interface?.TurnBufferOn(true);
+                ((SerialInterfaceC4D)_mInterface).TurnBufferOn(true);
             }
         }
 
@@ -561,7 +560,7 @@ namespace Er8_Utility
             bool result = int.TryParse(AmpComboBox.Text, out num);
             // Amplitude must be from 1 to 100. Anything else restores the stored value, and that
             // restored value is still relayed when linked.
-            if (result && (num >= 1 && num <= 100))
+            if (result && (num >= C4DSetings.MinAmplitudeValue && num <= C4DSetings.MaxAmplitudeValue))
             {
                 _mCurrentSettings.AmplitudeValue = num;
             }
@@ -628,7 +627,7 @@ namespace Er8_Utility
         public void ZeroAction()
         {
             //turn of values if using 1Hz or 10 Hz
-            _mCurrentSettings.PreSamping();
+            _mCurrentSettings.PreSampling();
             var currentFilter = _mCurrentSettings.Filter;
             if (currentFilter != C4DSetings.FilterE.FOff)
             {
@@ -697,7 +696,7 @@ namespace Er8_Utility
         /// Channel is written with a "Channel" prefix (for example "Channel2") and is never parsed
         /// back.
         /// </summary>
-        public void Wrtie2Disk(XmlWriter writer)
+        public void WriteToDisk(XmlWriter writer)
         {
             writer.WriteStartElement(StartBlock);
             writer.WriteElementString(ChannelString,ChannelString+_mCurrentSettings.Channel.ToString(CultureInfo));

@@ -25,16 +25,16 @@ namespace Er8_Utility
         /// Always records a USB channel with a 2000 minimum frequency and no SysGain head. The
         /// window argument is not used. A duplicate ch is added again rather than rejected.
         /// </summary>
-        public void AddDevice(int ch, int v, C4DInterface.HeadType fes, Form window)
+        public void AddDevice(int ch, int v, C4DInterface.HeadType headType, Form window)
         {
             FrontEndsDevice newFDevice = new FrontEndsDevice
                 {
                     Chan = ch, 
                     Ver = v, 
-                    Headtype = fes,
+                    Headtype = headType,
                     SysGainHeadExist = false, 
                     ZeroedRun = false, 
-                    UsbdDeivce = true, 
+                    UsbDevice = true, 
                     MinFrequencySupported = 2000
                 };
 
@@ -59,7 +59,7 @@ namespace Er8_Utility
                         Headtype = 
                             chanList.LookupChannel(chanList.GetIndex2ChanBaseOne(index)).ChannelType, 
                         ZeroedRun = false, 
-                        UsbdDeivce = false, 
+                        UsbDevice = false, 
                         MinFrequencySupported = 20000
                     };
                 _mFrontEnds.Add(tmpFrontEndsDevice);

@@ -23,7 +23,7 @@ namespace Er8_Utility
     public sealed partial class Er8Utility : CommonFormHelpers
     {
 
-        private readonly int _axisnterval = 5;
+        private readonly int _axisInterval = 5;
         private readonly int _numberOfYIntervals = 3;
         private readonly int _maxSamples = 50;
         private int _samplerCounterTick;
@@ -88,20 +88,18 @@ namespace Er8_Utility
             double[] freqs = { 50, 250, 500, 750, 1000, 1250, 1500, 1750, 2000 };
             foreach (var t in freqs)
             {
-                var s = (double)t;
                 string form = "N1";
-                if (s > 100)
+                if (t > 100)
                     form = "N0";
 
-                FreqListCombo.Items.Add(double.Parse(RoundToSignificantDigits(s, 3).ToString(System.Globalization.CultureInfo.InvariantCulture)).ToString(form));
+                FreqListCombo.Items.Add(double.Parse(RoundToSignificantDigits(t, 3).ToString(System.Globalization.CultureInfo.InvariantCulture)).ToString(form));
             }
             
             FullScaleOutputComboBox.Items.Clear();
 
             foreach (var t in FullScaleOutputLevels)
             {
-                var s = t;
-                FullScaleOutputComboBox.Items.Add(s.ToString(System.Globalization.CultureInfo.InvariantCulture));
+                FullScaleOutputComboBox.Items.Add(t.ToString(System.Globalization.CultureInfo.InvariantCulture));
             }
 
             DebugLogging.DebugWriteLine(IssueLevelE.Information, "StartUp");
@@ -175,7 +173,7 @@ namespace Er8_Utility
             }
         }
 
-        #region MyRegion
+        #region Drag and Drop
 
         private void Form1_DragEnter(Object sender, DragEventArgs e)
         {
@@ -201,12 +199,12 @@ namespace Er8_Utility
         private void Form1_DragDrop(Object sender, DragEventArgs e)
         {
             // Extract the data from the DataObject-Container into a string list
-            string[] FileList = (string[])e.Data.GetData(DataFormats.FileDrop);
+            string[] fileList = (string[])e.Data.GetData(DataFormats.FileDrop);
 
             // Do something with the data...
-            if (FileList.Length == 1)
-                if (FileTest(FileList[0].ToString()))
-                    OpenFile(FileList[0].ToString());
+            if (fileList.Length == 1)
+                if (FileTest(fileList[0]))
+                    OpenFile(fileList[0]);
         }
 
         #endregion
@@ -260,7 +258,7 @@ namespace Er8_Utility
             return chart.Series.Any(t => t.Name == newSeries);
         }
 
-        private void NewSerier(string ampS)
+        private void NewSeries(string ampS)
         {
             monitorChart.Series.Add(ampS);
             var series = monitorChart.Series[ampS];
@@ -279,7 +277,7 @@ namespace Er8_Utility
         {
             // This cast assumes the interface is a serial one. Sampling is only started when a
             // channel was found, which requires a serial device.
-            var errorHappened = (_mDeviceInterface as C4DInterface.SerialInterfaceC4D).HasErrorHappend();
+            var errorHappened = (_mDeviceInterface as C4DInterface.SerialInterfaceC4D).HasErrorHappened();
             if (errorHappened)
             {
                 // Toggles sampling off, because _mSampling is true whenever this timer is running.
@@ -293,7 +291,7 @@ namespace Er8_Utility
             var value = _mDeviceInterface.GetSingleValue(_mSamplingChannel, "Sampling, channel: " + _mSamplingChannel);
             const string seriesName = "Response";
             if (!SeriesAlreadyExist(monitorChart, seriesName))
-                NewSerier(seriesName);
+                NewSeries(seriesName);
 
             // Only the very first point is nudged off exactly zero. Later zero readings are
             // plotted as they are.
@@ -305,9 +303,9 @@ namespace Er8_Utility
                 value = 100000;
             if (value < -100000)
                 value = -100000;
-            // -9999 is inside the clamp range, so it reaches this check unchanged. It stops the
+            // InValid is inside the clamp range, so it reaches this check unchanged. It stops the
             // timer, but _mSampling and the Run button state are left unchanged.
-            if (value == -9999)
+            if (value == C4DSerial.C4DTools.InValid)
             {
                 value = 0;
                 SampleTimer.Enabled = false;
@@ -486,7 +484,7 @@ namespace Er8_Utility
 
                 axisX.Minimum = start;
                 axisX.Maximum = end;
-                axisX.Interval = _axisnterval;
+                axisX.Interval = _axisInterval;
                 // The Y interval is set here, from the unrounded scaled edges, so the axis always
                 // shows three divisions.
                 axisY.Interval = (highScaled - lowScaled) / _numberOfYIntervals;
@@ -567,7 +565,7 @@ namespace Er8_Utility
                     var t = _mDeviceInterface as C4DInterface.SerialInterfaceC4D;
                     if (t != null)
                     {
-                        t.TuneOnErrorMessage(this);
+                        t.TurnOnErrorMessage(this);
                     }
 
 
@@ -681,18 +679,18 @@ namespace Er8_Utility
         {
             channelComboBox.Items.Clear();
 
-            var numberOfChannesl = _mDeviceManager.ChannelCount();
-            channelComboBox.Enabled = numberOfChannesl > 1;
-            if (numberOfChannesl < 1)
+            var numberOfChannels = _mDeviceManager.ChannelCount();
+            channelComboBox.Enabled = numberOfChannels > 1;
+            if (numberOfChannels < 1)
                 return;
 
-            if (numberOfChannesl == 1)
+            if (numberOfChannels == 1)
             {
                 channelComboBox.Items.Add("1");
             }
             else
             {
-                for (var i = 0; i < numberOfChannesl; i++)
+                for (var i = 0; i < numberOfChannels; i++)
                 {
                     // Items show the device channel number plus one, which may not be contiguous
                     // with the control order.
@@ -717,19 +715,19 @@ namespace Er8_Utility
             if (ET128Mode)
             {
                 referenceComboBox.Items.Clear();
-                var numberOfChannesl = _mDeviceManager.ChannelCount();
-                referenceComboBox.Enabled = numberOfChannesl > 1;
+                var numberOfChannels = _mDeviceManager.ChannelCount();
+                referenceComboBox.Enabled = numberOfChannels > 1;
                 referenceComboBox.Items.Add("OFF");
-                if (numberOfChannesl < 1)
+                if (numberOfChannels < 1)
                     return;
 
-                if (numberOfChannesl == 1)
+                if (numberOfChannels == 1)
                 {
                     referenceComboBox.Items.Add("1");
                 }
                 else
                 {
-                    for (var i = 0; i < numberOfChannesl; i++)
+                    for (var i = 0; i < numberOfChannels; i++)
                     {
                         referenceComboBox.Items.Add((_mDeviceManager.GetDeviceIndex(i).Chan + 1).ToString(System.Globalization.CultureInfo.InvariantCulture));
                     }
@@ -792,8 +790,8 @@ namespace Er8_Utility
         }
 
         /// <summary>
-        /// Returns Quit when the selector reports -1, and AnalysisMode when it reports -2 with no
-        /// device. Otherwise a serial interface is bound to the chosen device.
+        /// Returns Quit when the selector reports QuitSelection, and AnalysisMode when it reports
+        /// AnalysisModeSelection with no device. Otherwise a serial interface is bound to the chosen device.
         /// </summary>
         private DeviceState FindAllDevicesDialog()
         {
@@ -815,10 +813,10 @@ namespace Er8_Utility
 
             if (usbdev == null)
             {
-                if (dev.SelectionPicked() == -1)
+                if (dev.SelectionPicked() == DeviceSelector.QuitSelection)
                     return DeviceState.Quit;
 
-                if (usbdev == null && dev.SelectionPicked() == -2)
+                if (usbdev == null && dev.SelectionPicked() == DeviceSelector.AnalysisModeSelection)
                 {
                     _mDeviceInterface = new C4DInterface.AnalysisMode();
                     return DeviceState.AnalysisMode;
@@ -826,8 +824,8 @@ namespace Er8_Utility
 
             }
 
-            // This is also reached when no device was picked and the selection is neither -1 nor
-            // -2. The interface then receives a null device.
+            // This is also reached when no device was picked and the selection is neither of those.
+            // The interface then receives a null device.
             _mDeviceInterface = new C4DInterface.SerialInterfaceC4D();
             retVal = DeviceState.ComPort;
             _mDeviceInterface.DeviceSelected(usbdev);
@@ -985,11 +983,11 @@ namespace Er8_Utility
             float v;
             // Parsed with the current culture, while the displayed values use the invariant
             // culture.
-            var done3 = float.TryParse(FreqListCombo.Text, out v);
+            var done = float.TryParse(FreqListCombo.Text, out v);
             // Accepted frequencies run from 2 to 2000 kHz. Anything else, or text that does not
             // parse, restores the stored value. The value is only stored here and is sent to the
             // device by Apply.
-            if (done3 && v >= 2 && v <= 2000)
+            if (done && v >= C4DSetings.MinFreqencyValueKhz && v <= C4DSetings.MaxFreqencyValueKhz)
             {
                 _mFreqency.FreqencyValue = v;
             }
@@ -1074,7 +1072,7 @@ namespace Er8_Utility
         /// If there are args on the comman line it attemps to load these.
         /// </summary>
         /// <param name="args"></param>
-        public void ApendArgs(string[] args)
+        public void AppendArgs(string[] args)
         {
             // Only a two-element array is handled, and its second element is taken as the file
             // path.
@@ -1233,7 +1231,7 @@ namespace Er8_Utility
                 if (e == null)
                     break;
 
-                e.Wrtie2Disk(writer);
+                e.WriteToDisk(writer);
 
             }
             writer.WriteEndElement();
@@ -1399,10 +1397,10 @@ namespace Er8_Utility
                 return;
             float v;
             // Parsed in the invariant format that the list and the stored value are shown in.
-            var done3 = float.TryParse(FullScaleOutputComboBox.Text, NumberStyles.Float, CultureInfo, out v);
+            var done = float.TryParse(FullScaleOutputComboBox.Text, NumberStyles.Float, CultureInfo, out v);
             // Any value from 0 to 5 V is accepted here, even though the list only offers 1, 2.5
             // and 5.
-            if (done3 && v >= 0 && v <= 5)
+            if (done && v >= 0 && v <= 5)
             {
                 _mFreqency.FullScaleOutputValue = v;
             }
@@ -1452,7 +1450,7 @@ namespace Er8_Utility
         #region Linking All Channels
         private bool _mLinkAllChannels;
         
-        public bool AreAllChannesLinked()
+        public bool AreAllChannelsLinked()
         {
             return _mLinkAllChannels;
         }
@@ -1556,7 +1554,7 @@ namespace Er8_Utility
             // The welcome center is shown only when no file was opened at start-up.
             if (Properties.Settings.Default.ShowWelcomeCenterOnStartUp && fileName == null)
             {
-                ShowWelcomCentre();
+                ShowWelcomeCentre();
             }
             
 
@@ -1605,7 +1603,7 @@ namespace Er8_Utility
             Properties.Settings.Default.Save();
         }
 
-        private void ShowWelcomCentre()
+        private void ShowWelcomeCentre()
         {
              var sett =
                             new WelcomeCenterSettings(this.Icon, this.Icon, "c4dconf",
@@ -1633,7 +1631,7 @@ namespace Er8_Utility
         }
         private void welcomeCenterToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            ShowWelcomCentre();
+            ShowWelcomeCentre();
         }
 
         public static string AppAndVersionString()
@@ -1644,7 +1642,7 @@ namespace Er8_Utility
 
         public void UpdateAppName()
         {
-            Text = this.Text = AppAndVersionString() + (fileName!=null?" "+ Path.GetFileName(fileName):"");
+            Text = AppAndVersionString() + (fileName!=null?" "+ Path.GetFileName(fileName):"");
            
                 
         }

@@ -36,7 +36,7 @@ namespace Er8_Utility
         /// <summary>
         /// Check to see if we use a USB device or not. This is a distinguisher between USB device, which unitity is now, or a serialize device, which the C4D firmware provides for mixed USB and Serial device support.
         /// </summary>
-        public bool UsbdDeivce { get; set; }
+        public bool UsbDevice { get; set; }
 
         /// <summary>
         /// For now it is assigned and is always stays false(till later version of the system), we reserve this for serial mdoel that use Middlebox computer that polled serial device for there Sysgain status, so this is incase in some future version of firmware, they may provide this option back.
