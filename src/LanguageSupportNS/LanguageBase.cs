@@ -113,8 +113,7 @@ namespace LanguageSupportNS
         /// </summary>
         public static string CurrentSelected(int index)
         {
-            Int64 langIndex = index;
-            switch (langIndex)
+            switch (index)
             {
                 case ((int) LanguageE.English):
                 {

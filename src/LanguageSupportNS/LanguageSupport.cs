@@ -24,7 +24,7 @@ namespace LanguageSupportNS
         public LanguageSupport(string baseName, Assembly assembly, string language, Type formType, bool internalLookupEnabled = true)
         {
             mBaseName = baseName;
-            mAassembly = assembly;
+            mAssembly = assembly;
             mFormType = formType;
             _mInternalLookupEnabled = internalLookupEnabled;
 
@@ -80,11 +80,11 @@ namespace LanguageSupportNS
         {
             // zero based testing 
             int loopIndex = 0;
-            int outca = 0;
+            int languageIndex = 0;
             bool bFound = false;
-            foreach (bool testArray in MSupportedLanguages.LanguageSupported)
+            foreach (bool supported in MSupportedLanguages.LanguageSupported)
             {
-                if (testArray)
+                if (supported)
                 {
                     if (loopIndex == index)
                     {
@@ -93,14 +93,14 @@ namespace LanguageSupportNS
                     }
                     loopIndex++;
                 }
-                outca++;
+                languageIndex++;
             }
             if (!bFound)
             {
                 // An index past the enabled count falls back to enum value 0.
-                outca = 0;
+                languageIndex = 0;
             }
-            LanguageE language = (LanguageE) outca;
+            LanguageE language = (LanguageE) languageIndex;
             return SwitchLanuages(language);
         }
 
@@ -168,7 +168,7 @@ namespace LanguageSupportNS
             {
                 // CreateSpecificCulture turns a neutral name such as "fr" into a specific culture.
                 Cul = CultureInfo.CreateSpecificCulture(CurrentLanugae());
-                ResMan = new MyResourceManager(mFormType, mBaseName, mAassembly, _mInternalLookupEnabled);
+                ResMan = new MyResourceManager(mFormType, mBaseName, mAssembly, _mInternalLookupEnabled);
                 return true;
             }
             catch (Exception)
@@ -217,7 +217,7 @@ namespace LanguageSupportNS
         protected MyResourceManager ResMan;
         protected CultureInfo Cul;
         private readonly string mBaseName;
-        private readonly Assembly mAassembly;
+        private readonly Assembly mAssembly;
         private readonly Type mFormType;
         private readonly bool _mInternalLookupEnabled;
         protected LanguageE MyLanguageE = LanguageE.NotSet;

@@ -33,22 +33,21 @@ namespace LanguageSupportNS
         private static void AddResourceSet(Hashtable localResourceSets, CultureInfo culture, ref ResourceSet rs)
         {
             bool lockTaken = false;
-            Hashtable hashtable = localResourceSets;
             try
             {
                 // Passing lockTaken by ref lets the finally block release the lock only if it was
                 // acquired.
                 Monitor.Enter(localResourceSets, ref lockTaken);
-                ResourceSet set1 = (ResourceSet)localResourceSets[culture];
-                if (set1 != null)
+                ResourceSet cachedSet = (ResourceSet)localResourceSets[culture];
+                if (cachedSet != null)
                 {
                     // If a different set is already cached for this culture, the new one is
                     // disposed and the caller's reference is switched to the cached one, so each
                     // culture keeps one set.
-                    if (!Equals(set1, rs))
+                    if (!Equals(cachedSet, rs))
                     {
                         rs.Dispose();
-                        rs = set1;
+                        rs = cachedSet;
                     }
                     return;
                 }
@@ -58,7 +57,7 @@ namespace LanguageSupportNS
             {
                 if (lockTaken)
                 {
-                    Monitor.Exit(hashtable);
+                    Monitor.Exit(localResourceSets);
                 } 
             }
         }  

@@ -67,7 +67,7 @@ namespace SoftwareUpdateLibrary
             {
                 using (var theDialog = new DownLoadingHttp(link, mAppIcon, _mLanguageSupport))
                 {
-                    (theDialog).ShowDialog(parentWindow);
+                    theDialog.ShowDialog(parentWindow);
                     return theDialog.WebPage;
                 }
             }
@@ -79,9 +79,9 @@ namespace SoftwareUpdateLibrary
 
         private bool ImportXML(string data)
         {
-            // tmp keeps the unmodified text for the retry below.
-            string tmp = (string)data.Clone();
-            bool bfound = false;
+            // original keeps the unmodified text for the retry below.
+            string original = data;
+            bool importFailed = false;
             // With a null XmlResolver, no external DTDs or entities are fetched while parsing.
             var doc = new XmlDocument { XmlResolver = null };
 
@@ -102,12 +102,12 @@ namespace SoftwareUpdateLibrary
                 {
                     // If the BOM-stripped text fails to parse, the original text is tried before
                     // giving up.
-                    doc.LoadXml(tmp);
+                    doc.LoadXml(original);
                 }
                 catch
                 {
-                    bfound = true;
-                    return !bfound;
+                    importFailed = true;
+                    return !importFailed;
                 }
             }
             // Only Product elements directly under a root Products element are read.
@@ -140,10 +140,10 @@ namespace SoftwareUpdateLibrary
                     }
                     catch
                     {
-                        bfound = true;
+                        importFailed = true;
                     }
                 }
-            return !bfound;
+            return !importFailed;
         }
         public SoftwareUpdate(string guid,
             string version,
@@ -168,7 +168,7 @@ namespace SoftwareUpdateLibrary
         public bool ShowPreferenceWindow(Form parentWindow)
         {
             using (var thePref = new PreferenceWindows(this, mAppIcon, _mLanguageSupport))
-                (thePref).ShowDialog(parentWindow);
+                thePref.ShowDialog(parentWindow);
             return true;
         }
         public bool TimeToCheckForUpdates(Form parentWindow)
@@ -241,7 +241,7 @@ namespace SoftwareUpdateLibrary
                     if (SoftwareDetails.CompareVersions(item.Version, mCurrentProduct.Version) > 0)
                     {
                         using (var theDialog = new UpdatesWindow(mCurrentProduct, item, mAppIcon, _mLanguageSupport))
-                            (theDialog).ShowDialog(parentWindow);
+                            theDialog.ShowDialog(parentWindow);
                         // The first matching newer entry wins. True means the update window was
                         // shown.
                         return true;

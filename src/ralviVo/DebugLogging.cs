@@ -151,7 +151,7 @@ namespace ralviVo
                     }
                     // Line format is "Event - Level: text". String.Format is applied only when
                     // args is not null.
-                    gLogFile.WriteLine(Enum.GetName(typeof(EventE), whatEvent).ToString() + " - " + Enum.GetName(typeof(IssueLevelE), level).ToString()
+                    gLogFile.WriteLine(Enum.GetName(typeof(EventE), whatEvent) + " - " + Enum.GetName(typeof(IssueLevelE), level)
                         + ": " + (args != null ? String.Format(text, args) : text));
                     gLogFile.Flush();
                     gLogStream.Flush(true);

@@ -68,26 +68,26 @@ namespace GarreRa.Gain
 		/// <summary>
 		/// Equality compares only the stored enum value, matching Equals.
 		/// </summary>
-		public static bool operator ==(GainValue person1, GainValue person2)
+		public static bool operator ==(GainValue gain1, GainValue gain2)
 		{
 			// Two null references count as equal; a single null never equals a non-null instance.
-			if (ReferenceEquals(person1, null))
-				return ReferenceEquals(person2, null);
+			if (ReferenceEquals(gain1, null))
+				return ReferenceEquals(gain2, null);
 
-			if (ReferenceEquals(person2, null))
-				return ReferenceEquals(person1, null);
+			if (ReferenceEquals(gain2, null))
+				return ReferenceEquals(gain1, null);
 
-			return person1.mGainValue == person2.mGainValue;
+			return gain1.mGainValue == gain2.mGainValue;
 		}
-		public static bool operator !=(GainValue person1, GainValue person2)
+		public static bool operator !=(GainValue gain1, GainValue gain2)
 		{
-			if (ReferenceEquals(person1, null))
-				return !ReferenceEquals(person2, null);
+			if (ReferenceEquals(gain1, null))
+				return !ReferenceEquals(gain2, null);
 
-			if (ReferenceEquals(person2, null))
-				return !ReferenceEquals(person1, null);
+			if (ReferenceEquals(gain2, null))
+				return !ReferenceEquals(gain1, null);
 
-			return !(person1.mGainValue == person2.mGainValue);
+			return !(gain1.mGainValue == gain2.mGainValue);
 		}
 		/// <summary>
 		/// Orders by numeric gain, as CompareTo does; the enum numbers fall as gain rises. Both
@@ -109,7 +109,7 @@ namespace GarreRa.Gain
 		}
 		public double GainDoubleValue()
 		{
-			return Convert.ToDouble(ralviVoGains.GainFromIndex(mGainValue));
+			return ralviVoGains.GainFromIndex(mGainValue);
 		}
 		public override int GetHashCode()
 		{
@@ -152,16 +152,12 @@ namespace GarreRa.Gain
 		/// <returns></returns>
 		public uint IndexValue()
 		{
-			var values = Enum.GetValues(typeof(GainValueE));
-
 			// Specify type T
 			return (uint)Tool<GainValueE>.GetIndexOfEnumValue(mGainValue);
 		}
 
 		public static uint IndexValue(GainValueE value)
 		{
-			var values = Enum.GetValues(typeof(GainValueE));
-
 			// Specify type T
 			return (uint)Tool<GainValueE>.GetIndexOfEnumValue(value);
 		}

@@ -321,15 +321,14 @@ namespace SolmeZa.Dialogs
             {
                 return;
             }
-            bool flag = false;
             // The context menu is built and shown only when a grid row is current.
-            flag = this.RecenlyLayoutPanel.CurrentCell != null && this.RecenlyLayoutPanel.CurrentCell.RowIndex != -1;
+            bool rowIsCurrent = this.RecenlyLayoutPanel.CurrentCell != null && this.RecenlyLayoutPanel.CurrentCell.RowIndex != -1;
             ContextMenu contextMenu = new ContextMenu();
-            if (flag)
+            if (rowIsCurrent)
             {
                 contextMenu.MenuItems.Add(new MenuItem("Open file location…", new EventHandler(MouseEventHandler_ShowFile)));
             }
-            if (flag)
+            if (rowIsCurrent)
             {
                 // The menu position is given relative to the form, so the screen cursor position
                 // is converted to form coordinates.

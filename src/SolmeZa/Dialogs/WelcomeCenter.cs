@@ -65,8 +65,8 @@ namespace SolmeZa.Dialogs
             // an earlier call.
             if (demoFolder == null)
             {
-                string folderz = System.IO.Path.GetDirectoryName(Application.ExecutablePath);
-                demoFolder = System.IO.Path.Combine(folderz, DEMO_FILES);
+                string exeFolder = System.IO.Path.GetDirectoryName(Application.ExecutablePath);
+                demoFolder = System.IO.Path.Combine(exeFolder, DEMO_FILES);
             }
 
             string myFolder = mWelComeCenterSettings.WelcomeCenterProjectHome;
