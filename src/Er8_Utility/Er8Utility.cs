@@ -791,7 +791,8 @@ namespace Er8_Utility
 
         /// <summary>
         /// Returns Quit when the selector reports QuitSelection, and AnalysisMode when it reports
-        /// AnalysisModeSelection with no device. Otherwise a serial interface is bound to the chosen device.
+        /// AnalysisModeSelection with no device. Otherwise a serial interface is bound to the
+        /// chosen device.
         /// </summary>
         private DeviceState FindAllDevicesDialog()
         {

@@ -106,8 +106,7 @@ namespace SoftwareUpdateLibrary
                 }
                 catch
                 {
-                    importFailed = true;
-                    return !importFailed;
+                    return false;
                 }
             }
             // Only Product elements directly under a root Products element are read.
